@@ -37,14 +37,14 @@ public class CreditsControl : MonoBehaviour {
 		StartCoroutine("AppStartIE");
 	}
 	IEnumerator AppStartIE() {
-		MenuControl.me.UpTouchStack();
+		GameController.me.UpTouchStack();
 		yield return new WaitForSeconds(0.1f);
 		AppCV.interactable = true;
 		AppCV.blocksRaycasts = true;
 		ScrollCredits();
 		iTween.ValueTo(gameObject, iTween.Hash("from", AppCV.alpha, "to", 1f, "time", 0.3f, "onupdate", "AppGroupAlpha"));
 		yield return new WaitForSeconds(0.3f);
-		MenuControl.me.DownTouchStack();
+		GameController.me.DownTouchStack();
 	}
 	public void AppStartQuick() {
 		isStartOrGame = 2;
@@ -59,12 +59,12 @@ public class CreditsControl : MonoBehaviour {
 		StartCoroutine("AppStopIE");
 	}
 	IEnumerator AppStopIE() {
-		MenuControl.me.UpTouchStack();
+		GameController.me.UpTouchStack();
 		iTween.ValueTo(gameObject, iTween.Hash("from", AppCV.alpha, "to", 0f, "time", 0.2f, "onupdate", "AppGroupAlpha"));
 		yield return new WaitForSeconds(0.3f);
 		AppCV.interactable = false;
 		AppCV.blocksRaycasts = false;
-		MenuControl.me.DownTouchStack();
+		GameController.me.DownTouchStack();
 	}
 	void AppGroupAlpha(float alpha) {
 		AppCV.alpha = alpha;
@@ -107,7 +107,7 @@ public class CreditsControl : MonoBehaviour {
 	}
 
 	public void BackButtonClicked() {
-		if (MenuControl.me.IsTouchAvailable) {
+		if (GameController.me.IsTouchAvailable) {
 			AppStop();
 		}
 	}
@@ -119,7 +119,7 @@ public class CreditsControl : MonoBehaviour {
 	/// be pressed during the fade.
 	/// </summary>
 	IEnumerator RestartIE() {
-		MenuControl.me.UpTouchStack();
+		GameController.me.UpTouchStack();
 		BlackForAll.CrossFadeAlpha(1f, 0.7f, false);
 		BlackForAll.raycastTarget = true;
 		yield return new WaitForSeconds(0.7f);

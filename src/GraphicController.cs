@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
+using I2.Loc;
 
 /// <summary>
 /// Every transition coroutine raises TouchStack first and lowers it last. liveScreen changes only

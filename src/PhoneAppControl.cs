@@ -639,7 +639,7 @@ public class PhoneAppControl : MonoBehaviour {
 				HistoryToDial();
 			}
 			Incoming(mName, mNumber, mEventNum);
-		}else if(GameController.me.liveScreen == GameController.LiveScreen.EMERGENCY_CALL || GameController.me.liveScreen == GameController.LiveScreen.HOME || GameController.me.liveScreen == GameController.LiveScreen.PASSCODE){
+		}else if(GameController.me.liveScreen == GameController.LiveScreen.EMERGENCY_CALL || GameController.me.liveScreen == GameController.LiveScreen.FIRST_SCREEN || GameController.me.liveScreen == GameController.LiveScreen.PASSCODE){
 			HistoryList.Add(new CallHistory(mName, mNumber, ClockController.me.GetDateTime(), 3, "00:00",
 				false, mEventNum));
 			HistoryList.Sort();

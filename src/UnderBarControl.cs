@@ -99,7 +99,7 @@ public class UnderBarControl : MonoBehaviour
 		}
 		else if (GameController.me.liveScreen == GameController.LiveScreen.MESSAGE)
 		{
-			if (MessageAppControl.me.liveScreen != MessageAppControl.LiveScreen.Start)
+			if (MessageAppControl.me.liveScreen != MessageAppControl.LiveScreen.MessageList)
 			{
 				BackButton.interactable = true;		BackButtonImage.raycastTarget = true;
                 // This shows the name from the last UpdateNameForMessage call, so that call must
@@ -116,7 +116,7 @@ public class UnderBarControl : MonoBehaviour
         }
 		else if (GameController.me.liveScreen == GameController.LiveScreen.GOOGLE)
 		{
-			if (GoogleAppControl.me.liveScreen != GoogleAppControl.LiveScreen.Start)
+			if (GoogleAppControl.me.liveScreen != GoogleAppControl.LiveScreen.Search)
 			{
 				BackButton.interactable = true;		BackButtonImage.raycastTarget = true;
 			}
@@ -130,7 +130,7 @@ public class UnderBarControl : MonoBehaviour
 		}
 		else if (GameController.me.liveScreen == GameController.LiveScreen.PICTURE)
 		{
-			if (PictureAppControl.me.liveScreen != PictureAppControl.LiveScreen.Start)
+			if (PictureAppControl.me.liveScreen != PictureAppControl.LiveScreen.AlbumList)
 			{
 				BackButton.interactable = true;		BackButtonImage.raycastTarget = true;
 			}

@@ -365,7 +365,7 @@ public class UnreadNotiButton : MonoBehaviour {
 				
 			} else if (!GameController.me.IsOnThePhone) {
 				
-				if(GameController.me.liveScreen == GameController.LiveScreen.START) {
+				if(GameController.me.liveScreen == GameController.LiveScreen.FIRST_SCREEN) {
 					
 					GraphicController.me.FirstToPassClicked();
 					
