@@ -56,6 +56,9 @@ public static class Scene
     // Canvas groups that show from the start; every other one starts hidden, as the scene saves them.
     static readonly HashSet<string> shownGroups = new HashSet<string> { "FirstScreenCV", "FirstCV", "MainCanvasCG", "IdlePhoneScreen" };
 
+    // Objects the scene saves inactive: the code shows them when their moment comes.
+    static readonly HashSet<string> hiddenObjects = new HashSet<string> { "SettingsControl.DeviceParent", "SettingsControl.PassCodeParent", "SettingsControl.ChatCellParent" };
+
     static readonly string[] toggles = { "AirToggle", "BlueToggle", "LocToggle", "SFXToggle", "VibToggle" };
 
     static readonly Type[] notInScene = { typeof(ChatacterSetControl), typeof(EventController), typeof(MyExampleScript) };
@@ -162,6 +165,7 @@ public static class Scene
         }
         // A row's own button sits on the row itself.
         var go = inPrefab && typeof(Selectable).IsAssignableFrom(t) ? owner.gameObject : Child(holder, name);
+        if (hiddenObjects.Contains(key)) go.SetActive(false);
         if (t == typeof(GameObject)) return go;
         if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
         if (typeof(Selectable).IsAssignableFrom(t) && go.GetComponent<Image>() == null) go.AddComponent<Image>();

@@ -118,8 +118,8 @@ public class CalcAppControl : MonoBehaviour
 	{
 		if (GameController.me.IsTouchAvailable)
 		{
-			// there is no issue with multiple zeros (like 000000) in front of the number. C# automatically parses to int remove them.
-			if (num == "0" && buffer.Length == 0)
+			// A lone 0 is kept as an operand; more zeros in front would be harmless anyway, since the parse drops them.
+			if (num == "0" && buffer == "0")
 			{
 				return;
 			}
@@ -133,8 +133,6 @@ public class CalcAppControl : MonoBehaviour
 	{
 		if (GameController.me.IsTouchAvailable)
 		{
-			op = operationText[0];
-
 			// With nothing typed the last result becomes the operand, so 5 + 3 = * 2 = gives 16.
 			if (buffer.Length == 0)
 			{
@@ -161,6 +159,8 @@ public class CalcAppControl : MonoBehaviour
 				step++;
 			}
 
+			// Taken after the pending pair is worked out with the previous operator.
+			op = operationText[0];
 			buffer = string.Empty;
 		}
 	}

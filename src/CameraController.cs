@@ -34,7 +34,7 @@ public class CameraController : MonoBehaviour {
     void Update() {    
         Vibration();
         // Movement needs "Vibration" set to 1, while the rumble sound is gated separately by
-        // "SFX", so either can run without the other.
+        // "SFX", so either can run without the other. The shake wears off either way.
         if (PlayerPrefsControl.me.GetVars("Vibration") == 1) {
             if (shake > 0) {
                 gameObject.transform.localPosition = originalPos + UnityEngine.Random.insideUnitSphere * shakeAmount;
@@ -44,6 +44,9 @@ public class CameraController : MonoBehaviour {
                 shake = 0f;
                 gameObject.transform.localPosition = originalPos;
             }
+        }
+        else if (shake > 0) {
+            shake -= Time.deltaTime * decreaseFactor;
         }
     }
     void Vibration() {

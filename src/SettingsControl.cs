@@ -532,6 +532,8 @@ public class SettingsControl : MonoBehaviour {
 			} else {
 				EnglishV.enabled = true;
 			}
+			// I2 keeps the current language in its own PlayerPrefs key, so the game restarts in it.
+			LocalizationManager.CurrentLanguage = new string[] { "English", "Italian", "Japanese", "Chinese", "Korean", "Spanish", "Turkish", "Polish", "Russian", "German", "French", "Portuguese" } [num - 1];
 			EndingControl.me.RestartTheGame ();
 			GameController.me.DownTouchStack();
 		} else if (AlarmControl.me.WhichButtonNoneOkayCancel == 2) {
