@@ -53,6 +53,17 @@ public static class Scene
         ["NumSprites"] = 10, ["MusicClips"] = 6, ["AlbumImages"] = 6, ["FartClip"] = 3, ["SFXClips"] = 3,
     };
 
+    // Objects that the scene nests inside another (CLASS or CLASS.FIELD), so they show and hide with it.
+    static readonly Dictionary<string, string> nested = new Dictionary<string, string>
+    {
+        ["AlarmControl.OkayBigText"] = "AlarmControl.Okay", ["AlarmControl.OkaySmallText"] = "AlarmControl.OkaySmall",
+        ["AlarmControl.CancelText"] = "AlarmControl.CancelSmall", ["AlarmControl.Okay"] = "AlarmControl.AlarmCV",
+        ["AlarmControl.OkaySmall"] = "AlarmControl.AlarmCV", ["AlarmControl.CancelSmall"] = "AlarmControl.AlarmCV",
+        ["AlarmControl.Content"] = "AlarmControl.AlarmCV", ["AlarmControl.Bar"] = "AlarmControl.AlarmCV",
+        ["PhoneAppControl.ParentOfList"] = "PhoneAppControl.HistoryCV", ["ContactListControl"] = "ContactsAppControl.AppCV",
+        ["TopBarControl.SKIPText"] = "TopBarControl.SkipButton",
+    };
+
     // Canvas groups that show from the start; every other one starts hidden, as the scene saves them.
     static readonly HashSet<string> shownGroups = new HashSet<string> { "FirstScreenCV", "FirstCV", "MainCanvasCG", "IdlePhoneScreen" };
 
@@ -106,6 +117,15 @@ public static class Scene
             int n = i + 1;
             ((Toggle)typeof(SettingsControl).GetField(toggles[i]).GetValue(settings)).onValueChanged.AddListener(_ => settings.ToggleButtonClicked(n));
         }
+        foreach (var kv in nested) Place(kv.Key).SetParent(Place(kv.Value), false);
+    }
+
+    static Transform Place(string path)
+    {
+        var parts = path.Split('.');
+        var owner = singletons.Values.First(c => c.GetType().Name == parts[0]);
+        var o = parts.Length > 1 ? owner.GetType().GetField(parts[1]).GetValue(owner) : owner;
+        return o is GameObject g ? g.transform : ((Component)o).transform;
     }
 
     static bool IsSingleton(Type t)

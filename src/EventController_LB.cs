@@ -551,7 +551,7 @@ public class EventController_LB : MonoBehaviour {
 		// Ending0 sets the lock again itself, so this branch leaves HaveToWait set on purpose.
 		if (PlayerPrefsControl.me.GetVars ("FirstCallFromMan") == 3)
 		{
-			// A fifth decline leads to the no-answer ending.
+			// A fourth decline leads to the no-answer ending.
 			StartCoroutine (Ending0()); 
 		}
 		else if (PlayerPrefsControl.me.GetVars ("FirstCallFromMan") == 2)
