@@ -158,7 +158,12 @@ public class Host : IDisposable
         foreach (var sel in new[] { go.GetComponent<Selectable>(), go.GetComponent<TMP_InputField>() })
             if (sel != null && !sel.interactable) { log.WriteLine("not interactable: " + Engine.PathOf(go)); return; }
         var args = words.Skip(3).ToList();
-        foreach (var c in new[] { target }.Concat(AllComponents(go)))
+        var owners = new List<Component> { target };
+        owners.AddRange(AllComponents(go));
+        // A button wired to a method of the component whose field holds it: TARGET.FIELD METHOD.
+        int dot = words[1].LastIndexOf('.');
+        if (dot > 0 && Resolve(words[1].Substring(0, dot)) is Component holder) owners.Add(holder);
+        foreach (var c in owners)
         {
             var m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .FirstOrDefault(x => x.Name == words[2] && x.GetParameters().Length == args.Count);

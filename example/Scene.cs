@@ -62,6 +62,13 @@ public static class Scene
         ["AlarmControl.Content"] = "AlarmControl.AlarmCV", ["AlarmControl.Bar"] = "AlarmControl.AlarmCV",
         ["PhoneAppControl.ParentOfList"] = "PhoneAppControl.HistoryCV", ["ContactListControl"] = "ContactsAppControl.AppCV",
         ["TopBarControl.SKIPText"] = "TopBarControl.SkipButton",
+        ["MainAppsControl"] = "GraphicController.Main1ScreenCV",
+        ["ToDoAppControl.TutorialText"] = "ToDoAppControl.TutorialCV", ["ToDoAppControl.GoButton"] = "ToDoAppControl.TutorialCV",
+        ["ToDoAppControl.TitleText"] = "ToDoAppControl.DetailCV", ["ToDoAppControl.ParentForDetail"] = "ToDoAppControl.DetailCV",
+        ["StoreAppControl.ToDoButton"] = "StoreAppControl.ToDoRow", ["StoreAppControl.ToDoButtonText"] = "StoreAppControl.ToDoButton",
+        ["StoreAppControl.FacebookButton"] = "StoreAppControl.FacebookRow", ["StoreAppControl.FacebookButtonText"] = "StoreAppControl.FacebookButton",
+        ["StoreAppControl.LawButton"] = "StoreAppControl.LawRow", ["StoreAppControl.LawButtonText"] = "StoreAppControl.LawButton",
+        ["StoreAppControl.TwitterButton"] = "StoreAppControl.TwitterRow", ["StoreAppControl.TwitterButtonText"] = "StoreAppControl.TwitterButton",
     };
 
     // Canvas groups that show from the start; every other one starts hidden, as the scene saves them.

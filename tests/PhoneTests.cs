@@ -8,9 +8,11 @@ public class PhoneTests
     internal static int Var(string key) { return PlayerPrefsControl.me.GetVars(key); }
     internal static string[] Keys(string tap, string digits) { return digits.Select(c => "tap " + tap + " " + c).ToArray(); }
     internal static string Open(string app) { return "tap GraphicController StartAppsClicked " + app; }
-    internal const string Home = "tap UnderBarControl HomeButtonClicked";
+    internal const string Home = "tap UnderBarControl HomeButtonClicked", HangUp = "tap PhoneAppControl.HookOffButton HookOffButtonClicked false",
+        Answer = "tap PhoneAppControl.DialIncomingButton AnswerIncomingButtonClicked", Decline = "tap PhoneAppControl.HookOffIncomingButton HookOffIncomingButtonClicked";
     static string[] Dial(string n) { return Keys("PhoneAppControl CallNumInput", n).Append("tap PhoneAppControl CallButtonClicked").ToArray(); }
     static string[] Clear = { "tap PhoneAppControl DeleteText", "tap PhoneAppControl DeleteText", "tap PhoneAppControl DeleteText", "tap PhoneAppControl DeleteText" };
+    static PhoneAppControl Phone => PhoneAppControl.me;
     static ChattingDetail[] Lines() { return Host.Live(typeof(ChattingDetail)).Cast<ChattingDetail>().ToArray(); }
 
     /// <summary>A fresh game unlocked onto the home screen.</summary>
@@ -26,8 +28,8 @@ public class PhoneTests
     /// <summary>The second app start brings the man's first call: answer, skip the chat, hang up.</summary>
     internal static void TakeFirstCall(Play play)
     {
-        play.Do("wait 4", "tap PhoneAppControl AnswerIncomingButtonClicked", "wait 2", "tap TopBarControl SkipButtonClicked", "wait 6");
-        play.Do("tap PhoneAppControl HookOffButtonClicked false", "wait 1");
+        play.Do("wait 4", Answer, "wait 2", "tap TopBarControl SkipButtonClicked", "wait 6");
+        play.Do(HangUp, "wait 1");
         Assert.Equal(4, Var("FirstCallFromMan"));
     }
 
@@ -43,7 +45,7 @@ public class PhoneTests
         using var play = Unlocked();
         play.Do(Open("PHONE"), "wait 1");
         play.Do(Keys("PhoneAppControl CallNumInput", "0104"));
-        Assert.Equal("LB_NAME_OF_MOTHER", PhoneAppControl.me.NameText.text);
+        Assert.Equal("LB_NAME_OF_MOTHER", Phone.NameText.text);
         play.Do(Clear);
         play.Do("tap PhoneAppControl CallButtonClicked", "wait 1");
         Assert.False(GameController.me.IsOnThePhone);
@@ -51,7 +53,7 @@ public class PhoneTests
         Assert.Contains("ConnectingText: LB_EMERGENCY_CON", play.Do(Dial("123")) + play.Do("wait 5"));
         Assert.Contains("ConnectingText: LB_CALL_NA", play.Do("wait 2"));
         Assert.False(GameController.me.IsOnThePhone);
-        var call = PhoneAppControl.me.HistoryList[0];
+        var call = Phone.HistoryList[0];
         Assert.Equal(("123", 2, false), (call.Number, call.RCM, call.Answered));
     }
 
@@ -61,18 +63,18 @@ public class PhoneTests
         using var play = Unlocked();
         play.Do(Open("PHONE"), "wait 1");
         play.Do(Dial("911"));
-        play.Do("wait 7", "tap TopBarControl SkipButtonClicked", "wait 6", "tap PhoneAppControl HookOffButtonClicked false", "wait 1");
+        play.Do("wait 7", "tap TopBarControl SkipButtonClicked", "wait 6", HangUp, "wait 1");
         Assert.Equal(2, Var("EmergencyCall"));
         play.Do(Clear);
         play.Do(Dial("911"));
         play.Do("wait 7");
-        Assert.Equal(("LB_CALL_NA", 1), (PhoneAppControl.me.ConnectingText.text, PhoneAppControl.me.HistoryList.Count(c => c.Number == "911" && c.Answered)));
+        Assert.Equal(("LB_CALL_NA", 1), (Phone.ConnectingText.text, Phone.HistoryList.Count(c => c.Number == "911" && c.Answered)));
         play.Do(Clear);
         play.Do(Dial("7664"));
         play.Do("wait 7");
-        Assert.Equal(("LB_CALL_NA", 0), (PhoneAppControl.me.ConnectingText.text, Var("DeveloperCall")));
+        Assert.Equal(("LB_CALL_NA", 0), (Phone.ConnectingText.text, Var("DeveloperCall")));
         play.Do("tap MainAppsControl.EndAllBackImage enabled true", "tap PhoneAppControl CallButtonClicked", "wait 7");
-        Assert.Equal((1, true), (Var("DeveloperCall"), PhoneAppControl.me.answered));
+        Assert.Equal((1, true), (Var("DeveloperCall"), Phone.answered));
     }
 
     [Fact]
@@ -82,7 +84,7 @@ public class PhoneTests
         InstallToDoAndTakeFirstCall(play);
         play.Do("tap UnderBarControl PhoneCallListButtonClicked", "wait 1");
         var rows = Host.Live(typeof(CallListButton)).Cast<CallListButton>().ToList();
-        var list = PhoneAppControl.me.HistoryList;
+        var list = Phone.HistoryList;
         Assert.Equal(list.OrderByDescending(c => c.CallDate), list);
         Assert.Equal(list.Count, rows.Count);
         Assert.Equal((rows[0].Receive, "00:08"), (rows[0].Icon.sprite, rows[0].Time.text));
@@ -101,11 +103,11 @@ public class PhoneTests
         using var play = Unlocked();
         play.Do(Open("CONTACTS"), "wait 1", Home, "wait 1");
         Assert.Contains("IncomingBell", play.Do(Open("MUSIC"), "wait 4"));
-        Assert.Equal((Screen.PHONE, "4885"), (GameController.me.liveScreen, PhoneAppControl.me.InputText.text));
-        play.Do("tap PhoneAppControl HookOffIncomingButtonClicked", "wait 4", "tap PhoneAppControl HookOffIncomingButtonClicked", "wait 4", "wait 13.5");
-        Assert.Equal(3, PhoneAppControl.me.HistoryList.Count(c => c.Number == "4885" && c.RCM == 3));
+        Assert.Equal((Screen.PHONE, "4885"), (GameController.me.liveScreen, Phone.InputText.text));
+        play.Do(Decline, "wait 4", Decline, "wait 17.5");
+        Assert.Equal(3, Phone.HistoryList.Count(c => c.Number == "4885" && c.RCM == 3));
         Assert.Equal(0, PlayerPrefs.GetInt("Zero"));
-        play.Do("wait 14", "tap PhoneAppControl HookOffIncomingButtonClicked", "wait 30");
+        play.Do("wait 14", Decline, "wait 30");
         Assert.Equal(1, PlayerPrefs.GetInt("Zero"));
     }
 
@@ -114,7 +116,7 @@ public class PhoneTests
     {
         using var play = new Play();
         var said = play.Do("tap GraphicController FirstToPassClicked", "wait 16");
-        Assert.Equal(("0104", 3), (PhoneAppControl.me.HistoryList[0].Number, PhoneAppControl.me.HistoryList[0].RCM));
+        Assert.Equal(("0104", 3), (Phone.HistoryList[0].Number, Phone.HistoryList[0].RCM));
         Assert.Contains("NotificationController/TextText: LB_NOTI_INCOMING", said);
         Assert.False(GameController.me.IsOnThePhone);
     }
@@ -124,17 +126,18 @@ public class PhoneTests
     {
         using var play = Unlocked();
         play.Do(Open("CONTACTS"), "wait 1", Home, "wait 1", Open("CONTACTS"), "wait 4");
-        play.Do("tap PhoneAppControl AnswerIncomingButtonClicked", "wait 1.2");
+        play.Do(Answer, "wait 1.2");
         Assert.Equal(2, Var("FirstCallFromMan"));
         var first = Lines().Single();
         Assert.True(first.IsTyping && first.ChatText.maxVisibleCharacters < first.ChatText.text.Length);
+        Assert.Contains("not interactable", play.Do(HangUp));
 
         play.Do("wait 4", "tap TopBarControl SkipButtonClicked", "wait 4");
         var lines = Lines();
         Assert.Equal(("LB_MAN_1_20", "LB_MAN_1_8", 0.5f), (lines[17].ChatText.text, lines[7].ChatText.text, lines[7].ChatText.color.a));
-        Assert.True(PhoneAppControl.me.HookOffButton.interactable);
+        Assert.True(Phone.HookOffButton.interactable);
         Assert.False(MusicAppControl.me.BGMSource.isPlaying);
-        play.Do("tap PhoneAppControl HookOffButtonClicked false", "wait 1");
+        play.Do(HangUp, "wait 1");
         Assert.False(GameController.me.IsOnThePhone);
         Assert.True(MusicAppControl.me.BGMSource.isPlaying);
     }
@@ -153,7 +156,7 @@ public class PhoneTests
         Assert.Equal((Screen.MESSAGE, "LB_NAME_OF_MOTHER"), (GameController.me.liveScreen, UnderBarControl.me.NameText.text));
         TakeFirstCall(play);
         play.Do(Home, "wait 1", Open("CONTACTS"), "wait 1", "tap ContactListButton#1 CallButtonClicked", "wait 1");
-        Assert.Equal((Screen.PHONE, "8388", true), (GameController.me.liveScreen, PhoneAppControl.me.InputText.text, GameController.me.IsOnThePhone));
+        Assert.Equal((Screen.PHONE, "8388", true), (GameController.me.liveScreen, Phone.InputText.text, GameController.me.IsOnThePhone));
 
         play.Do("wait 8", Home, "wait 1", Open("STORE"), "wait 1", "tap StoreAppControl InstallButtonClicked 1", Home, "wait 1", Open("CONTACTS"), "wait 1");
         play.Do("tap ContactListButton#4 ButtonClicked", "wait 0.3");
