@@ -55,6 +55,11 @@ public class PhoneTests
         Assert.False(GameController.me.IsOnThePhone);
         var call = Phone.HistoryList[0];
         Assert.Equal(("123", 2, false), (call.Number, call.RCM, call.Answered));
+
+        play.Do(Clear);
+        play.Do(Dial("0104"));
+        play.Do("wait 7");
+        Assert.Equal((2, true, 1), (Var("FirstCallFromMother"), Phone.answered, SavePointControl.me.SaveList.Count));
     }
 
     [Fact]
