@@ -148,14 +148,8 @@ public class SettingsMusicCalcTests
         Assert.True(CalcAppControl.me.NumButton1.interactable);
         Assert.Equal("110", Calc(play, "6 b2"));
         Assert.Equal("17", Calc(play, "C 1 5 b8"));
-    }
-
-    [Fact]
-    public void CalculatorChainsWithThePendingOperatorAndTakesZeroAsAnOperand()
-    {
-        using var play = Unlocked();
-        play.Do("tap GraphicController StartAppsClicked CALC", "wait 1");
-        Assert.Equal("16", Calc(play, "5 + 3 * 2 ="));
+        // A chain works out the pending pair with its own operator; a lone 0 is an operand.
+        Assert.Equal("16", Calc(play, "C 5 + 3 * 2 ="));
         Assert.Equal("0", Calc(play, "5 * 0 ="));
         Assert.Equal("4", Calc(play, "9 - 0 0 5 ="));
         Assert.Equal((5d / 0d).ToString(), Calc(play, "5 / 0 ="));
