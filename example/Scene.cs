@@ -85,6 +85,10 @@ public static class Scene
         var lockDots = new GameObject("PassCodeDots").AddComponent<CodeDots>();
         lockDots.transform.SetParent(singletons[typeof(GraphicController)].transform);
 
+        // The partition terminal is the second home page that GraphicController brings in.
+        var graphic = (GraphicController)singletons[typeof(GraphicController)];
+        Fill(graphic, false);
+        ((PartitionScreenControl)singletons[typeof(PartitionScreenControl)]).AppCV = graphic.Main2ScreenCV;
         foreach (var c in singletons.Values.ToList()) Fill(c, false);
         Fill(lockDots, false);
 
@@ -99,6 +103,15 @@ public static class Scene
         var achievement = (AchievementControl)singletons[typeof(AchievementControl)];
         foreach (var mark in new Component[] { achievement.Right, achievement.Wrong, achievement.ReportCG })
             mark.transform.SetParent(ox.transform);
+        // The save panel slides in and out; its rows are not faded.
+        var savePanel = ((SavePointControl)singletons[typeof(SavePointControl)]).AppCV;
+        savePanel.alpha = 1f;
+        savePanel.interactable = savePanel.blocksRaycasts = true;
+        // The top bar's ending marks are saved switched off; SetDecorations switches on those won.
+        foreach (var mark in new[] { "ZeroImage", "FirstImage", "SecondImage", "ThirdImage", "FourthImage", "ThreeImage", "GeeImage", "SeventhImage", "EighthImage", "NinthImage", "TenthImage", "BreakImage" })
+            ((Image)typeof(TopBarControl).GetField(mark).GetValue(singletons[typeof(TopBarControl)])).enabled = false;
+        // The ending's power button shows only when an ending ends with it.
+        ((EndingControl)singletons[typeof(EndingControl)]).PowerButton.enabled = false;
         // The settings switches are wired to ToggleButtonClicked(1..5).
         var settings = (SettingsControl)singletons[typeof(SettingsControl)];
         for (int i = 0; i < toggles.Length; i++)
@@ -119,11 +132,14 @@ public static class Scene
         var type = c.GetType();
         var cv = type.GetField("AppCV");
         Transform holder = c.transform;
-        if (cv != null && cv.FieldType == typeof(CanvasGroup) && cv.GetValue(c) == null)
+        if (cv != null && cv.FieldType == typeof(CanvasGroup))
         {
-            cv.SetValue(c, Child(c.transform, "AppCV").AddComponent<CanvasGroup>());
+            if (cv.GetValue(c) == null)
+            {
+                cv.SetValue(c, Child(c.transform, "AppCV").AddComponent<CanvasGroup>());
+                Hide((CanvasGroup)cv.GetValue(c));
+            }
             holder = ((CanvasGroup)cv.GetValue(c)).transform;
-            Hide((CanvasGroup)cv.GetValue(c));
         }
         foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
@@ -160,8 +176,8 @@ public static class Scene
             foreach (var rt in rowTypes) Fill(template.AddComponent(rt), true);
             return template;
         }
-        // A row's own button sits on the row itself.
-        var go = inPrefab && typeof(Selectable).IsAssignableFrom(t) ? owner.gameObject : Child(holder, name);
+        // A row's own button sits on the row itself; the partition input's Enter key is a button of its own.
+        var go = inPrefab && typeof(Selectable).IsAssignableFrom(t) && key != "PartitionButton.EnterButton" ? owner.gameObject : Child(holder, name);
         if (t == typeof(GameObject)) return go;
         if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;
         if (typeof(Selectable).IsAssignableFrom(t) && go.GetComponent<Image>() == null) go.AddComponent<Image>();

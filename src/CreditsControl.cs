@@ -31,6 +31,10 @@ public class CreditsControl : MonoBehaviour {
 	}
 	void Start() {
 		BlackForAll.CrossFadeAlpha(0f, 0f, false);
+		// After the true or the pill ending the scene is loaded with CreditOn set: credits at once.
+		if (PlayerPrefs.GetInt("CreditOn", 0) == 1) {
+			AppStartQuick();
+		}
 	}
 	public void AppStart(int start1Game2) {
 		isStartOrGame = start1Game2;

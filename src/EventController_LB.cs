@@ -2135,16 +2135,13 @@ public class EventController_LB : MonoBehaviour {
 
 	public IEnumerator PartitionInitForFestival()
 	{
-		// The lock is set just before the wait on it. The loop below therefore only ends when some
-		// other code clears HaveToWait, and that clearing is what lets this sequence start.
-		HaveToWait = true;
-
 		GameController.me.UpTouchStack();
 		GameController.me.HeWillCallAgain = true;
 		while (HaveToWait)
 		{
 			yield return null;
 		}
+		HaveToWait = true;
 		yield return new WaitForSeconds(2f);
 		PlayerPrefsControl.me.SetVars ("EndingAllFromMan", 1);
 

@@ -547,9 +547,9 @@ public class TopBarControl : MonoBehaviour
 
     public void EndingToMain()
     {
-        // Undoes WriteText: turns the clock back on and clears the title. It does not reverse the
-        // alpha fade, so the clock's visibility depends on the CrossFadeAlpha state left behind.
+        // Undoes WriteText: turns the clock back on, reverses its fade and clears the title.
         Clock.enabled = true;
+        Clock.CrossFadeAlpha(1f, 0f, false);
         Clock.ForceMeshUpdate();
         ChangeNumTexts();
         EndingTitle.text = string.Empty;

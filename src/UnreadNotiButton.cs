@@ -233,6 +233,7 @@ public class UnreadNotiButton : MonoBehaviour {
 		UnderLineDot.enabled = false;
 		
 		LE.preferredHeight = 23;
+		ButtonVar.interactable = true;
 		
 	}
 
