@@ -110,6 +110,8 @@ public static class Scene
         // The top bar's ending marks are saved switched off; SetDecorations switches on those won.
         foreach (var mark in new[] { "ZeroImage", "FirstImage", "SecondImage", "ThirdImage", "FourthImage", "ThreeImage", "GeeImage", "SeventhImage", "EighthImage", "NinthImage", "TenthImage", "BreakImage" })
             ((Image)typeof(TopBarControl).GetField(mark).GetValue(singletons[typeof(TopBarControl)])).enabled = false;
+        // The trophy button is saved hidden; the mobile build shows it.
+        ((CloudControl)singletons[typeof(CloudControl)]).TrophyButton.SetActive(false);
         // The ending's power button shows only when an ending ends with it.
         ((EndingControl)singletons[typeof(EndingControl)]).PowerButton.enabled = false;
         // The settings switches are wired to ToggleButtonClicked(1..5).
