@@ -121,7 +121,8 @@ public class EndingsTests
         Assert.Equal("ENDING 0", TopBarControl.me.EndingTitle.text);
         Assert.Equal(1, PlayerPrefs.GetInt("Zero"));
 
-        Assert.Contains("LB_SAVE_BINCOMING", play.Do("tap SavePointControl DownButtonClicked", "wait 1"));
+        play.Do("tap SavePointControl DownButtonClicked", "wait 1");
+        Assert.Contains("Info: LB_SAVE_BINCOMING", play.Do("show SavePointControl"));
         Assert.Contains("LB_ALERT_LOADING", play.Do("tap UnreadNotiButton#3 ButtonClicked"));
         play.Do("tap AlarmControl OKSmallClicked", "wait 3");
         Assert.Equal(GameController.LiveScreen.MAIN_1, GameController.me.liveScreen);
