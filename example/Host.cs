@@ -166,10 +166,12 @@ public class Host : IDisposable
         foreach (var c in owners)
         {
             var m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                .FirstOrDefault(x => x.Name == words[2] && x.GetParameters().Length == args.Count);
+                .FirstOrDefault(x => x.Name == words[2] && x.GetParameters().Count(p => p.ParameterType != typeof(PointerEventData)) == args.Count);
             if (m != null)
             {
-                var values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+                // A pointer event is the press itself: it takes no typed argument.
+                var typed = new Queue<string>(args);
+                var values = m.GetParameters().Select(p => p.ParameterType == typeof(PointerEventData) ? new PointerEventData() : Convert(typed.Dequeue(), p.ParameterType)).ToArray();
                 var result = m.Invoke(c, values);
                 if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
                 return;
@@ -189,7 +191,6 @@ public class Host : IDisposable
         if (t == typeof(float)) return float.Parse(s, CultureInfo.InvariantCulture);
         if (t == typeof(bool)) return bool.Parse(s);
         if (t.IsEnum) return Enum.Parse(t, s, true);
-        if (t == typeof(PointerEventData)) return new PointerEventData();
         if (typeof(UnityEngine.Object).IsAssignableFrom(t))
         {
             var o = Resolve(s);

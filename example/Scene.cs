@@ -208,8 +208,10 @@ public static class Scene
             foreach (var rt in rowTypes) Fill(template.AddComponent(rt), true);
             return template;
         }
-        // A row's own button sits on the row itself; the partition input's Enter key is a button of its own.
-        var go = inPrefab && typeof(Selectable).IsAssignableFrom(t) && key != "PartitionButton.EnterButton" ? owner.gameObject : Child(holder, name);
+        // A row with one button is that button; the partition row's Enter key and input field are its own objects.
+        bool rowButton = inPrefab && typeof(Selectable).IsAssignableFrom(t)
+            && owner.GetType().GetFields().Count(f => typeof(Selectable).IsAssignableFrom(f.FieldType)) == 1;
+        var go = rowButton ? owner.gameObject : Child(holder, name);
         if (hiddenObjects.Contains(key)) go.SetActive(false);
         if (t == typeof(GameObject)) return go;
         if (t == typeof(Transform) || t == typeof(RectTransform)) return go.transform;

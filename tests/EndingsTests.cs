@@ -18,13 +18,13 @@ public class EndingsTests
     // Opens the third photo, whose place is evidence 7, and reports it with a long press.
     static void OpenPhoto(Play play) => play.Do(App("PICTURES"), "wait 1",
         "tap PictureAppControl AlbumButtonClicked 1", "wait 1", "tap ThumbnailButton#2 ThumbnailButtonClicked", "wait 1");
-    static string Report(Play play, int law) => play.Do("tap PictureAppControl.BigPictureLoc OnPointerDown x", "wait 1.5",
-        "tap PictureAppControl.BigPictureLoc OnPointerUp x", "tap AchievementControl ReportButtonClicked", "wait 1",
+    static string Report(Play play, int law) => play.Do("tap PictureAppControl.BigPictureLoc OnPointerDown", "wait 1.5",
+        "tap PictureAppControl.BigPictureLoc OnPointerUp", "tap AchievementControl ReportButtonClicked", "wait 1",
         "tap LawListButton#" + law + " LawNumClicked", "tap LawPadControl LawTextClicked", "wait 0.2");
 
     static string App(string app) => "tap GraphicController StartAppsClicked " + app;
     static string Input(int row, string text) => $"type PartitionButton#{row}.Input_Field {text}";
-    static string Enter(int row) => $"tap PartitionButton#{row} InputEnded PartitionButton#{row}.Input_Field.textComponent";
+    static string Enter(int row) => $"tap PartitionButton#{row} InputEnded PartitionButton#{row}.Input_Field";
     static bool Achieved(int n) => ToDoAppControl.me.TodoList.First(t => t.ToDoIndex == n).IsAchieved;
 
     [Fact]

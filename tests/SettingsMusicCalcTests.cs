@@ -122,7 +122,7 @@ public class SettingsMusicCalcTests
             Assert.Equal("MusicClips1", m.BGMSource.clip.name);
             Assert.Contains("MusicClips0", play.Do(Enumerable.Repeat("tap MusicAppControl ForwardButtonClicked", 5).ToArray()));
             Assert.StartsWith("The rain song II\n", m.TitleText.text);
-            play.Do("tap MusicAppControl BackButtonClicked", "tap MusicAppControl.VolumeSlider value 0.8", "wait 0.5");
+            play.Do("tap MusicAppControl BackButtonClicked", "tap MusicAppControl.VolumeSlider normalizedValue 0.8", "wait 0.5");
             Assert.Equal(0.2f, m.BGMSource.volume, 3);
             Assert.Contains("sound MusicAppControl: MusicClips1", play.Do("wait 30"));
             // The second app opened brings the man's first call; the music waits for it to end.

@@ -45,16 +45,7 @@ namespace TMPro
         public string text
         {
             get { return content; }
-            set
-            {
-                value = value ?? "";
-                if (value == content)
-                {
-                    return;
-                }
-                content = value;
-                Engine.Report("text", Engine.PathOf(gameObject), value);
-            }
+            set { SetText(ref content, value); }
         }
 
         public float alpha

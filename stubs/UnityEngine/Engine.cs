@@ -29,11 +29,17 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Objects { get { return objects.Where(o => o.live && !o.destroyed).ToList(); } }
 
+        /// <summary>The object's path; rows of the same name under one parent are told apart by #n.</summary>
         public static string PathOf(GameObject go)
         {
-            var t = go.transform;
-            string path = go.name;
-            while (t.parent != null) { t = t.parent; path = t.gameObject.name + "/" + path; }
+            string path = null;
+            for (var t = go.transform; t != null; t = t.parent)
+            {
+                string part = t.gameObject.name;
+                var twins = t.parent == null ? null : t.parent.children.FindAll(c => c.gameObject.name == part);
+                if (twins != null && twins.Count > 1) part += "#" + twins.IndexOf(t);
+                path = path == null ? part : part + "/" + path;
+            }
             return path;
         }
 

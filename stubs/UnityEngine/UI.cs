@@ -78,6 +78,18 @@ namespace UnityEngine.UI
             fadeStart = ignoreTimeScale ? Time.unscaledTime : Time.time;
             fadeDuration = gameObject.activeInHierarchy ? Math.Max(duration, 0f) : 0f;
         }
+
+        /// <summary>Stores a text and tells the host when it changed.</summary>
+        protected void SetText(ref string content, string value)
+        {
+            value = value ?? "";
+            if (value == content)
+            {
+                return;
+            }
+            content = value;
+            Engine.Report("text", Engine.PathOf(gameObject), value);
+        }
     }
 
     public class Image : Graphic
@@ -92,16 +104,7 @@ namespace UnityEngine.UI
         public string text
         {
             get { return content; }
-            set
-            {
-                value = value ?? "";
-                if (value == content)
-                {
-                    return;
-                }
-                content = value;
-                Engine.Report("text", Engine.PathOf(gameObject), value);
-            }
+            set { SetText(ref content, value); }
         }
     }
 
@@ -142,20 +145,12 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         float current;
-        public float minValue = 0f;
-        public float maxValue = 1f;
 
-        public float value
-        {
-            get { return current; }
-            set { current = Math.Clamp(value, Math.Min(minValue, maxValue), Math.Max(minValue, maxValue)); }
-        }
-
-        /// <summary>value mapped to 0..1 between minValue and maxValue.</summary>
+        /// <summary>The handle's place between the ends, 0 to 1.</summary>
         public float normalizedValue
         {
-            get { return maxValue == minValue ? 0f : (current - minValue) / (maxValue - minValue); }
-            set { this.value = minValue + (maxValue - minValue) * Math.Clamp(value, 0f, 1f); }
+            get { return current; }
+            set { current = Math.Clamp(value, 0f, 1f); }
         }
     }
 
