@@ -22,6 +22,7 @@ namespace UnityEngine
 
         /// <summary>Builds the scene of a build index; set by the host.</summary>
         public static Action<int> SceneBuilder;
+        internal static int SceneIndex;
         /// <summary>(kind, key, value): "text", "sound", "log", ... for the host to print.</summary>
         public static event Action<string, string, string> Reported;
 
@@ -55,6 +56,7 @@ namespace UnityEngine
         /// <summary>Builds a scene as a load does: objects made inside are woken together at the end.</summary>
         public static void LoadScene(int buildIndex)
         {
+            SceneIndex = buildIndex;
             foreach (var go in objects.ToArray()) if (!go.transform.root.gameObject.keepOnLoad) Kill(go);
             objects.RemoveAll(o => o.destroyed);
             loading = true;
@@ -344,7 +346,7 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public int buildIndex { get { return 0; } }
+        public int buildIndex { get { return Engine.SceneIndex; } }
     }
 
     public static class SceneManager
