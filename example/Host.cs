@@ -46,13 +46,10 @@ public class Host : IDisposable
     /// <summary>Runs frames until that much game time has passed.</summary>
     public void Wait(float seconds)
     {
+        // With time stopped (timeScale 0) the same number of frames still runs.
         double end = Time.time + seconds;
-        int guard = 0;
-        while (Time.time < end - 1e-4 && guard++ < 10_000_000)
-        {
-            if (Time.timeScale <= 0f) { Engine.Frame(); if (guard > seconds / Engine.Step) break; continue; }
+        for (int frames = 0; Time.time < end - 1e-4 && (Time.timeScale > 0f || frames < seconds / Engine.Step); frames++)
             Engine.Frame();
-        }
     }
 
     /// <summary>Runs one command line and returns what it printed.</summary>

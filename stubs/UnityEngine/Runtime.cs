@@ -142,10 +142,9 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture.name };
+            return new Sprite { texture = texture, name = texture.name };
         }
     }
 
@@ -192,10 +191,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string lastTrigger;
         public void SetTrigger(string name)
         {
-            lastTrigger = name;
             Engine.Report("animation", Engine.PathOf(gameObject), name);
         }
     }
