@@ -33,7 +33,7 @@ public class KeyPadControl : MonoBehaviour {
 	private string numberOfRecipient;
 	private string contentText;
 	/// <summary>
-	/// 0 means nothing chosen, 1 the first text, 2 the second; it is reset to 0 after a send.
+	/// 0 means nothing chosen, 1 the first text, 2 the second; it is reset to 0 after a send and when a new choice is shown.
 	/// </summary>
 	private int chosenIndex;
 
@@ -58,6 +58,7 @@ public class KeyPadControl : MonoBehaviour {
 		Text1.text = mFirstMessage;
 		Text2.text = mSecondMessage;
 		ChosenCircle.CrossFadeAlpha(0f, 0f, false);
+		chosenIndex = 0;
 		PictureButton.interactable = false;
 		MessageButton.interactable = false;
 
@@ -77,6 +78,7 @@ public class KeyPadControl : MonoBehaviour {
 				Text1.text = PendingList[a].FirstMessage;
 				Text2.text = PendingList[a].SecondMessage;
 				ChosenCircle.CrossFadeAlpha(0f, 0f, false);
+				chosenIndex = 0;
 				PictureButton.interactable = false;
 				MessageButton.interactable = false;
 
@@ -147,6 +149,7 @@ public class KeyPadControl : MonoBehaviour {
 					Debug.Log("Removed pending list of " + numberOfRecipient);
 				}
 			}
+			MessageAppControl.me.MessageSend(nameOfRecipient, numberOfRecipient, contentText);
 
 			chosenIndex = 0;
 			HidePad();

@@ -142,25 +142,28 @@ public class MessagesTests
     }
 
     [Fact]
-    public void TheReplyChooserPicksOneOfTwoTextsAndMessageSendAddsASentBubble()
+    public void TheReplyChooserSendsThePickedTextIntoItsThreadAndANewChoiceStartsUnpicked()
     {
         using var play = Unlocked(1);
         play.Do("tap GraphicController StartAppsClicked MESSAGE", "wait 1", "tap MessageListButton#1 ButtonClicked", "wait 1",
             "tap KeyPadControl UpdateChooseInfo Mom 0104 Yes No", "wait 1");
         var pad = KeyPadControl.me;
         Assert.Equal(1f, pad.MessageChooseCV.alpha);
+        play.Do("tap KeyPadControl TextButtonClicked 1", "wait 0.5", "tap UnderBarControl BackButtonClicked", "wait 1",
+            "tap MessageListButton#0 ButtonClicked", "wait 1", "tap KeyPadControl UpdateChooseInfo Teacher 0909 Sure Later", "wait 1");
+        Assert.False(pad.MessageButton.interactable);
         PlayerPrefs.SetInt("SMSfromTom1On", 1);
-        play.Do("tap KeyPadControl TextButtonClicked 1", "wait 0.5", "tap KeyPadControl TextButtonClicked 2", "wait 0.7");
-        Assert.Equal(-92.5f, pad.ChosenCircle.rectTransform.anchoredPosition.y);
+        play.Do("tap KeyPadControl TextButtonClicked 1", "wait 0.5");
         Assert.True(pad.MessageButton.interactable);
-        play.Do("tap KeyPadControl MessageButtonClicked", "wait 1");
+        play.Do("tap KeyPadControl TextButtonClicked 2", "wait 0.7");
+        Assert.Equal(-92.5f, pad.ChosenCircle.rectTransform.anchoredPosition.y);
+        play.Do("tap KeyPadControl.MessageButton MessageButtonClicked", "wait 1");
         Assert.Equal(2, PlayerPrefs.GetInt("ChosenTomAnswer"));
-        Assert.Empty(pad.PendingList);
+        Assert.Equal("0104", pad.PendingList.Single().Number);
         Assert.Equal(0f, pad.MessageChooseCV.alpha);
-
-        play.Do("tap MessageAppControl MessageSend Mom 0104 No");
+        Assert.Equal("0909", Mac.DetailNumber);
         var last = Live<MessageDetailButton>().Last();
-        Assert.Equal("No", last.Content.text);
+        Assert.Equal("Later", last.Content.text);
         Assert.Equal(TextAlignmentOptions.MidlineRight, last.Content.alignment);
     }
 }
