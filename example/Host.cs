@@ -75,6 +75,8 @@ public class Host : IDisposable
         {
             start.WriteLine("error: " + e.Message);
         }
+        // An exception in a tapped method is logged and the game goes on, as in Unity.
+        catch (TargetInvocationException e) { Engine.LogException(e); }
         var text = start.ToString() + Changes();
         output.Write(text);
         return text;
