@@ -72,6 +72,8 @@ public class CalcAppControl : MonoBehaviour
 		AppCV.blocksRaycasts = true;
 
 		NumText.text = string.Empty;
+		// With nothing typed, ResetAllButtons also clears the operands, operator and step.
+		buffer = string.Empty;
 		ResetAllButtons();
 
 		iTween.ScaleTo(gameObject, new Vector3(1f, 1f, 1f), 0.3f);
@@ -202,22 +204,21 @@ public class CalcAppControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// num picks base 2, 8 or 16. The displayed text must be an integer within Int32 range, or
-	/// Convert.ToInt32 throws.
+	/// num picks base 2, 8 or 16. A typed number beyond Int64 range is left as it is.
 	/// </summary>
 	public void HexButtonClicked(int num)
 	{
 		if (GameController.me.IsTouchAvailable)
 		{
-			if (buffer.Length == 0)
+			if (buffer.Length == 0 || !long.TryParse(NumText.text, out _))
 			{
 				return;
 			}
 
 			if (num == 2)
 			{
-				//Int32로 형변환을 한번 해주고
-				int iGetValue = Convert.ToInt32(NumText.text);
+				//Int64로 형변환을 한번 해주고
+				long iGetValue = Convert.ToInt64(NumText.text);
 
 				long iQuotient;
 				int iRemainder;
@@ -232,7 +233,7 @@ public class CalcAppControl : MonoBehaviour
 					iRemainder = (int)(iGetValue % 2);
 					iQuotient = iGetValue / 2;
 					sBinary = sBinary + iRemainder;
-					iGetValue = (int)iQuotient;
+					iGetValue = iQuotient;
 				}
 
 				arChar = sBinary.ToCharArray();
@@ -244,13 +245,13 @@ public class CalcAppControl : MonoBehaviour
 
 			if (num == 8)
 			{
-				int num8 = Convert.ToInt32(NumText.text);
+				long num8 = Convert.ToInt64(NumText.text);
 				NumText.text = Convert.ToString(num8, 8);
 			}
 
 			if (num == 16)
 			{
-				int num16 = Convert.ToInt32(NumText.text);
+				long num16 = Convert.ToInt64(NumText.text);
 				NumText.text = num16.ToString("X");
 			}
 

@@ -140,7 +140,7 @@ public class ChattingControl : MonoBehaviour
 					}
 				}
 
-				// Only mutes the looping text sound; the next PlaySFX restores the volume and
+				// Only mutes the looping text sound; the next PlaySFX or fart restores the volume and
 				// source.Stop ends it after the last line.
 				StopSFX();
 
@@ -315,6 +315,8 @@ public class ChattingControl : MonoBehaviour
 			// FartClip.
 			int sfxNum = Random.Range(0, RedButtonControl.me.FartClip.Length);
 
+			// A one-shot is scaled by the source volume, which StopSFX left at 0.
+			source.volume = 1f;
 			source.PlayOneShot(RedButtonControl.me.FartClip[sfxNum], 1f);
 		}
 	}

@@ -64,6 +64,8 @@ public class CreditsControl : MonoBehaviour {
 	}
 	IEnumerator AppStopIE() {
 		GameController.me.UpTouchStack();
+		// The scroll starts again from the top when the credits are opened again.
+		iTween.StopByName("Credits");
 		iTween.ValueTo(gameObject, iTween.Hash("from", AppCV.alpha, "to", 0f, "time", 0.2f, "onupdate", "AppGroupAlpha"));
 		yield return new WaitForSeconds(0.3f);
 		AppCV.interactable = false;

@@ -996,9 +996,9 @@ public class EventController_LB : MonoBehaviour {
 		}
 		else if (PlayerPrefsControl.me.GetVars ("FirstCallFromMother") == 2)
 		{
-			// Ending2 takes the lock itself, and the line below then clears it right away. This
-			// relies on Ending2 setting HaveToWait again after its first wait.
+			// Ending2 takes the lock itself and keeps it, so this branch leaves it set.
 			StartCoroutine (Ending2());
+			yield break;
 		}
 		HaveToWait =false;
 	}
@@ -1147,7 +1147,9 @@ public class EventController_LB : MonoBehaviour {
 			}
 			if (PlayerPrefsControl.me.GetVars ("MargeCautionManCall") == 3)
 			{
+				// Ending0 takes the lock itself and keeps it, so this branch leaves it set.
 				StartCoroutine (Ending0()); 
+				yield break;
 			}
 			else if (PlayerPrefsControl.me.GetVars ("MargeCautionManCall") == 2)
 			{
@@ -2466,11 +2468,10 @@ public class EventController_LB : MonoBehaviour {
 			yield return null;
 		}
 		PlayerPrefsControl.me.SetVars ("EndingCallFromMan", 1);
-		StartCoroutine (Ending1());
-
-		// The lock is cleared right after Ending1 starts. Ending1 sets it again on its first line,
-		// so that line has already run before this one.
+		// The lock is cleared just before Ending1 starts, and Ending1 sets it again on its first
+		// lines.
 		HaveToWait = false;
+		StartCoroutine (Ending1());
 	}
 
 	//Third
@@ -2507,9 +2508,9 @@ public class EventController_LB : MonoBehaviour {
 		// answered or declined.
 		PlayerPrefsControl.me.SetVars ("Ending3CallFromMan", 1);
 
-		StartCoroutine (Ending3Follow());
-
+		// The lock is cleared just before the follow-up starts, and the follow-up sets it again.
 		HaveToWait = false;
+		StartCoroutine (Ending3Follow());
 	}
 
 	IEnumerator Ending3Follow()
@@ -2656,9 +2657,9 @@ public class EventController_LB : MonoBehaviour {
 		}
 		PlayerPrefsControl.me.SetVars ("Ending4CallFromMan", 1);
 
-		StartCoroutine (Ending4Follow());
-
+		// The lock is cleared just before the follow-up starts, and the follow-up sets it again.
 		HaveToWait = false;
+		StartCoroutine (Ending4Follow());
 	}
 
 	IEnumerator Ending4Follow()

@@ -383,10 +383,10 @@ public class GraphicController : MonoBehaviour {
         iTween.ScaleTo(Main1Screen, iTween.Hash("scale", new Vector3(1.3f, 1.3f, 1.3f), "time", 0.3f, "easetype", iTween.EaseType.linear));
         iTween.ValueTo(gameObject, iTween.Hash("from", Main1ScreenCV.alpha, "to", 0f, "time", 0.2f, "onupdate", "Main1GroupAlpha"));
         yield return new WaitForSeconds(0.3f);
-        // The home page is left at scale 1.3 and alpha 0. AppToMain reverses exactly this, and
-        // liveScreen is not changed here.
-        Main1ScreenCV.interactable = true;
-        Main1ScreenCV.blocksRaycasts = true;
+        // The home page is left at scale 1.3 and alpha 0, and takes no taps. AppToMain reverses
+        // exactly this, and liveScreen is not changed here.
+        Main1ScreenCV.interactable = false;
+        Main1ScreenCV.blocksRaycasts = false;
         GameController.me.DownTouchStack();
     }
 

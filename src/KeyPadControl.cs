@@ -141,9 +141,8 @@ public class KeyPadControl : MonoBehaviour {
 				PlayerPrefs.SetInt("ChosenTomAnswer2", chosenIndex);
 			}
 			
-			// RemoveAt inside a forward loop skips the element that slides into slot a, so of two
-			// adjacent entries for the same number only the first is removed in one pass.
-			for (int a = 0; a < PendingList.Count; a++) {
+			// Backwards, so RemoveAt shifts no entry that is still to be visited.
+			for (int a = PendingList.Count - 1; a >= 0; a--) {
 				if (PendingList[a].Number == numberOfRecipient) {
 					PendingList.RemoveAt(a);
 					Debug.Log("Removed pending list of " + numberOfRecipient);

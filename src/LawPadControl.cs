@@ -165,9 +165,7 @@ public class LawPadControl : MonoBehaviour {
 			else if (AchievementControl.me.ReportNum == 9 && ChosenLaw.IntForEvent == 4) {
 				AchievementControl.me.AchievedOrNot(9, true);
 			}
-			// This chain starts a new if, so the else at its end also fires after reports 7 to 9
-			// match, calling AchievedOrNot(0, false) as well.
-			if (AchievementControl.me.ReportNum == 10 && ChosenLaw.IntForEvent == 9) {
+			else if (AchievementControl.me.ReportNum == 10 && ChosenLaw.IntForEvent == 9) {
 				PlayerPrefsControl.me.SetVars("GmailClicked", 2);
 				AchievementControl.me.AchievedOrNot(10, true);
 			}

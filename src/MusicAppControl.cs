@@ -229,6 +229,8 @@ public class MusicAppControl : MonoBehaviour
 			else
 			{
 				isPlayingBGM = true;
+				// The player's own play ends a pause made by a call, so ResumeBGM leaves it alone.
+				isPaused = false;
 				BGMSource.Play();
 				PlayButton.sprite = PauseSprite;
 				PlayerPrefs.SetInt("PlayerWantBGM", 1);

@@ -23,12 +23,12 @@ public class ReportWidgetControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// isOn is never set true in the shown code, so these guards decide alone whether the touch
-	/// stack changes.
+	/// isOn keeps the touch stack balanced: each shown widget raises it once and its hiding lowers it.
 	/// </summary>
 	public void OffWidget() {
 		if (isOn) {
 			GameController.me.DownTouchStack();
+			isOn = false;
 			ReportCG.alpha = 0f;
 			ReportCG.interactable = false;
 			ReportCG.blocksRaycasts = false;
@@ -38,6 +38,7 @@ public class ReportWidgetControl : MonoBehaviour {
 	public void OnWidget() {
 		if (!isOn) {
 			GameController.me.UpTouchStack();
+			isOn = true;
 			// Placed 2 units above the stored touch point.
 			ReportCG.gameObject.transform.localPosition = new Vector2(PosOfTouch.x, PosOfTouch.y + 2f);
 			ReportCG.alpha = 1f;

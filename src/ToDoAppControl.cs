@@ -352,9 +352,8 @@ public class ToDoAppControl : MonoBehaviour
 			TitleText.fontSize = 5f;
 		}
 		TitleText.text = mTitle;
-		// Matching uses Contains and not equality, so a title that contains mTitle as a substring
-		// is also listed in this group.
-		List<ToDo> list = TodoList.FindAll((ToDo x) => x.Title.Contains(mTitle));
+		// The same exact-title group that ListUp shows and counts.
+		List<ToDo> list = TodoList.FindAll((ToDo x) => x.Title == mTitle);
 		for (int i = 0; i < list.Count; i++)
 		{
 			if (madeDetailList.Count > num)

@@ -299,7 +299,7 @@ public class TopBarControl : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
         TopBarBack.color = idleColor;
         // Starting at 0 seconds, the first tick wraps round and shows 04:59, so the display runs
-        // down from five minutes. It has no lower bound: after 00:01 it shows -1:59 and keeps
+        // down from five minutes. It has no lower bound: after 00:00 it shows -1:59 and keeps
         // going.
         int seconds = 0;
         int minutes = 5;
@@ -307,9 +307,7 @@ public class TopBarControl : MonoBehaviour
         {
             yield return new WaitForSeconds(1);
             seconds--;
-            // Uses <= instead of <, so the display never shows :00. It goes from :01 to :59 of the
-            // next lower minute.
-            if (seconds <= 0)
+            if (seconds < 0)
             {
                 seconds = 59;
                 minutes--;

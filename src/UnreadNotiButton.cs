@@ -357,7 +357,7 @@ public class UnreadNotiButton : MonoBehaviour {
 					AlarmControl.me.PopUpforEnding(ScriptLocalization.Get ("LB_ALERT_RESTART"));
 					StartCoroutine("RebootIE");
 					
-				} else if(IsCallMessageToDo == 1 || IsCallMessageToDo == 2 || IsCallMessageToDo == 3) {
+				} else if(IsCallMessageToDo == 1 || IsCallMessageToDo == 2 || IsCallMessageToDo == 3 || IsCallMessageToDo == 4) {
 					
 					AlarmControl.me.PopUpforEnding(ScriptLocalization.Get ("LB_ALERT_LOADING"));
 					StartCoroutine("LoadGameIE");

@@ -31,6 +31,8 @@ public class EndingsTests
     public void ALongPressReportsEvidenceUnderTheChosenLawAndLaw25LeadsToEnding11()
     {
         using var play = new Play(GameModeControl.GameMode.OPERATION);
+        play.Do("tap ReportWidgetControl OnWidget", "tap ReportWidgetControl OffWidget");
+        Assert.Equal((0f, true), (ReportWidgetControl.me.ReportCG.alpha, GameController.me.IsTouchAvailable));
         play.Do("key Q", "key R", "wait 6");
         ToLawTexts(play);
         OpenPhoto(play);
@@ -91,8 +93,9 @@ public class EndingsTests
         Assert.False(TopBarControl.me.ThirdImage.enabled);
         var said = play.Do(App("PHONE"), "wait 1", "tap PhoneAppControl CallNumInput 0", "tap PhoneAppControl CallNumInput 9",
             "tap PhoneAppControl CallNumInput 8", "tap PhoneAppControl CallNumInput 7",
-            "tap PhoneAppControl CallButtonClicked", "wait 90", "tap PhoneAppControl HookOffButtonClicked false", "wait 4",
-            "tap PhoneAppControl AnswerIncomingButtonClicked", "wait 90", "tap PhoneAppControl HookOffButtonClicked false", "wait 8");
+            "tap PhoneAppControl CallButtonClicked", "wait 90", "tap PhoneAppControl HookOffButtonClicked false", "wait 4");
+        Assert.True(EventController_LB.me.HaveToWait);
+        said += play.Do("tap PhoneAppControl AnswerIncomingButtonClicked", "wait 90", "tap PhoneAppControl HookOffButtonClicked false", "wait 8");
         Assert.Equal(1f, GraphicController.me.EndingCanvasCG.alpha);
         Assert.Equal("ThirdSprite", EndingControl.me.EndingImage.sprite.name);
         said += play.Do("wait 30");
@@ -138,6 +141,28 @@ public class EndingsTests
     }
 
     [Fact]
+    public void TheEndingsAfterTheMothersAndMargesCallsHoldBackTheTextsThatWait()
+    {
+        bool Held() => !MessageAppControl.me.HistoryList.Any(m => m.Content == "LB_MOM_3");
+        using (var play = new Play())
+        {
+            play.Do(Code("1105"));
+            play.Do("tap PlayerPrefsControl SetVars FirstCallFromMother 1", "tap EventController_LB CallFromMother", "wait 4",
+                PhoneTests.Answer, "wait 2", "tap EventController_LB MessageFromMother", "wait 60");
+            Assert.True(Held());
+            play.Do(PhoneTests.HangUp, "wait 4");
+            Assert.Equal(("4885", true), (PhoneAppControl.me.InputText.text, Held()));
+        }
+        using (var play = new Play())
+        {
+            play.Do(Code("1105"));
+            play.Do("tap EventController_LB CallFromMarge", "wait 4", PhoneTests.Answer, "wait 40", PhoneTests.HangUp,
+                "tap EventController_LB MessageFromMother", "wait 120");
+            Assert.True(MessageAppControl.me.HistoryList.Any(m => m.Content == "LB_MAN_19") && Held());
+        }
+    }
+
+    [Fact]
     public void TheRedPillEndsIn10AndTheCreditsComeAtOnce()
     {
         using var play = new Play();
@@ -149,10 +174,13 @@ public class EndingsTests
         Assert.False(CreditsControl.me.BackButton.enabled);
         play.Do("tap CreditsControl RestartButtonClicked", "wait 6");
         Assert.Equal(0f, CreditsControl.me.AppCV.alpha);
-        play.Do("tap CreditsControl AppStart 1", "wait 1");
+        play.Do("tap CreditsControl AppStart 1", "wait 30");
         Assert.True(CreditsControl.me.AppCV.alpha == 1f && CreditsControl.me.BackButton.enabled);
         play.Do("tap CreditsControl BackButtonClicked", "wait 1");
         Assert.Equal(0f, CreditsControl.me.AppCV.alpha);
+        // Opened again mid-scroll, they scroll once more from the top.
+        play.Do("tap CreditsControl AppStart 1", "wait 1");
+        Assert.Equal(1f, CreditsControl.me.myScrollRect.verticalNormalizedPosition);
     }
 
     [Fact]

@@ -32,6 +32,7 @@ public class HomeAndToDoTests
         {
             play.Do(Open(app), "wait 1");
             Assert.StartsWith(GameController.me.liveScreen.ToString(), app);
+            Assert.False(GraphicController.me.Main1ScreenCV.blocksRaycasts);
             play.Do(Home, "wait 1");
             Assert.Equal(Screen.MAIN_1, GameController.me.liveScreen);
         }

@@ -205,6 +205,10 @@ public class PhoneTests
         play.Do("tap RedButtonControl TimeButtonClicked", "tap RedButtonControl RedButtonClicked", "wait 1");
         Assert.Equal(5, ClockController.me.GetDateTime().Day);
         Assert.Equal((1, 58f), (Var("EndingCallFromManForButton"), red.transform.localPosition.x));
+        // Lines 5, 7, 10 and 11 of his call each bring a sound the muted text sound does not silence.
+        var call = play.Do("wait 4", Answer, "wait 120");
+        Assert.Contains("sound ChattingControl/AppCV/source: FartClip", call);
+        Assert.DoesNotContain("(muted)", call);
     }
 
     [Fact]

@@ -148,6 +148,7 @@ public class SettingsMusicCalcTests
         Assert.True(CalcAppControl.me.NumButton1.interactable);
         Assert.Equal("110", Calc(play, "6 b2"));
         Assert.Equal("17", Calc(play, "C 1 5 b8"));
+        Assert.Equal("2540BE3FF", Calc(play, "C 9 9 9 9 9 9 9 9 9 9 b16"));
         // A chain works out the pending pair with its own operator; a lone 0 is an operand.
         Assert.Equal("16", Calc(play, "C 5 + 3 * 2 ="));
         Assert.Equal("0", Calc(play, "5 * 0 ="));

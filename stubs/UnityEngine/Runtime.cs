@@ -183,9 +183,10 @@ namespace UnityEngine
             startedAt = -1;
         }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+        // A one-shot is heard at the source's volume times its scale.
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
-            Engine.Report("sound", Engine.PathOf(gameObject), clip == null ? "(no clip)" : clip.name);
+            Engine.Report("sound", Engine.PathOf(gameObject), (clip == null ? "(no clip)" : clip.name) + (volume * volumeScale > 0f ? "" : " (muted)"));
         }
     }
 
