@@ -55,29 +55,29 @@ public class Host : IDisposable
     /// <summary>Runs one command line and returns what it printed.</summary>
     public string Run(string line)
     {
-        var start = new StringWriter();
+        var log = new StringWriter();
         var words = Split(line);
         if (words.Count == 0) return "";
         try
         {
             switch (words[0])
             {
-                case "tap": Tap(words, start); Engine.Frame(); break;
+                case "tap": Tap(words, log); Engine.Frame(); break;
                 case "type": TypeText(words); Engine.Frame(); break;
                 case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Engine.Frame(); Engine.Frame(); break;
                 case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
-                case "show": Show(words.Count > 1 ? words[1] : null, start); break;
+                case "show": Show(words.Count > 1 ? words[1] : null, log); break;
                 case "add": AddObject(words[1]); Engine.Frame(); break;
-                default: start.WriteLine("unknown command: " + words[0]); break;
+                default: log.WriteLine("unknown command: " + words[0]); break;
             }
         }
         catch (Exception e) when (e is HostError || e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
         {
-            start.WriteLine("error: " + e.Message);
+            log.WriteLine("error: " + e.Message);
         }
         // An exception in a tapped method is logged and the game goes on, as in Unity.
         catch (TargetInvocationException e) { Engine.LogException(e); }
-        var text = start.ToString() + Changes();
+        var text = log.ToString() + Changes();
         output.Write(text);
         return text;
     }
