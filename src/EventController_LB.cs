@@ -1156,11 +1156,11 @@ public class EventController_LB : MonoBehaviour {
 				yield return new WaitForSeconds(1f);
 				ChattingControl.me.PopUpStart ();
 				TopBarControl.me.ShowArrows ();
-				List<ChattingContent> chattingContentList2 = new List<ChattingContent>();
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MAN_10_1"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MAN_10_2"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MAN_10_3"), 1));
-				yield return StartCoroutine (ChattingControl.me.ChattingList (chattingContentList2, 0));
+				List<ChattingContent> manCautionContentList = new List<ChattingContent>();
+				manCautionContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MAN_10_1"), 1));
+				manCautionContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MAN_10_2"), 1));
+				manCautionContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MAN_10_3"), 1));
+				yield return StartCoroutine (ChattingControl.me.ChattingList (manCautionContentList, 0));
 				TopBarControl.me.HideArrows ();
 				PhoneAppControl.me.HookOffButtonEnable ();
 				while (GameController.me.IsOnThePhone)
@@ -2727,12 +2727,12 @@ public class EventController_LB : MonoBehaviour {
 			// line list and a ChattingList mode of 5.
 			if (PlayerPrefsControl.me.GetVars ("Location") == 0)
 			{
-				List<ChattingContent> chattingContentList2 = new List<ChattingContent>();
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19_1"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MORSE_8"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19_2"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19_3"), 1));
-				yield return StartCoroutine (ChattingControl.me.ChattingList (chattingContentList2, 0));
+				List<ChattingContent> ending3ContentList = new List<ChattingContent>();
+				ending3ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19_1"), 1));
+				ending3ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MORSE_8"), 1));
+				ending3ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19_2"), 1));
+				ending3ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19_3"), 1));
+				yield return StartCoroutine (ChattingControl.me.ChattingList (ending3ContentList, 0));
 				TopBarControl.me.HideArrows ();
 
 				PhoneAppControl.me.HookOffButtonEnable ();
@@ -2767,12 +2767,12 @@ public class EventController_LB : MonoBehaviour {
 			}
 			else
 			{
-				List<ChattingContent> chattingContentList3 = new List<ChattingContent>();
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_20"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_21"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_22"), 1));
-				yield return StartCoroutine (ChattingControl.me.ChattingList (chattingContentList3, 5));
+				List<ChattingContent> ending5ContentList = new List<ChattingContent>();
+				ending5ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_19"), 1));
+				ending5ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_20"), 1));
+				ending5ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_21"), 1));
+				ending5ContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_4_22"), 1));
+				yield return StartCoroutine (ChattingControl.me.ChattingList (ending5ContentList, 5));
 				TopBarControl.me.HideArrows ();
 
 				PhoneAppControl.me.HookOffButtonEnable ();
@@ -2967,55 +2967,55 @@ public class EventController_LB : MonoBehaviour {
 				yield return new WaitForSeconds(1f);
 
 				TopBarControl.me.ShowArrows ();
-				List<ChattingContent> chattingContentList2 = new List<ChattingContent>();
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_9"), 2));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_10"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_11"), 2));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_12"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_13"), 2));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_14"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_15"), 2));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_16"), 2));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_17"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_18"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_19"), 2));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_20"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_21"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_22"), 2));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_23"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MORSE_9"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_24"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_25"), 1));
-				chattingContentList2.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_26"), 1));
-				yield return StartCoroutine (ChattingControl.me.ChattingList (chattingContentList2, 0));
+				List<ChattingContent> resumedCallContentList = new List<ChattingContent>();
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_9"), 2));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_10"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_11"), 2));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_12"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_13"), 2));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_14"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_15"), 2));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_16"), 2));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_17"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_18"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_19"), 2));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_20"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_21"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_22"), 2));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_23"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MORSE_9"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_24"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_25"), 1));
+				resumedCallContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_1_26"), 1));
+				yield return StartCoroutine (ChattingControl.me.ChattingList (resumedCallContentList, 0));
 				TopBarControl.me.HideArrows ();
 			}
 			else
 			{
-				List<ChattingContent> chattingContentList3 = new List<ChattingContent>();
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_1"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_2"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_3"), 2));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_4"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_5"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_6"), 2));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_7"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_8"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_9"), 2));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_10"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_11"), 2));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_12"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_13"), 2));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_14"), 2));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_15"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_16"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MORSE_9"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_17"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_18"), 2));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_19"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_20"), 1));
-				chattingContentList3.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_21"), 1));
-				yield return StartCoroutine (ChattingControl.me.ChattingList (chattingContentList3, 0));
+				List<ChattingContent> fourthSeenContentList = new List<ChattingContent>();
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_1"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_2"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_3"), 2));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_4"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_5"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_6"), 2));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_7"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_8"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_9"), 2));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_10"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_11"), 2));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_12"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_13"), 2));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_14"), 2));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_15"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_16"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_MORSE_9"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_17"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_18"), 2));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_19"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_20"), 1));
+				fourthSeenContentList.Add (new ChattingContent (I2.Loc.ScriptLocalization.Get ("LB_ENDING_FOURTH_21"), 1));
+				yield return StartCoroutine (ChattingControl.me.ChattingList (fourthSeenContentList, 0));
 				TopBarControl.me.HideArrows ();
 				TopBarControl.me.SetDecorations (8);
 
