@@ -215,7 +215,7 @@ public class EventController_LB : MonoBehaviour {
 
 		PhoneAppControl.me.HistoryList.Add (new CallHistory (nameOfMother, numberOfMother, new System.DateTime(2014,10,29, 15,0,0), 3, "00:00", false, 3));
 
-		// This timestamp is later than the father call on line 165. Only the Sort at the end
+		// This timestamp is later than the father call added below it. Only the Sort at the end
 		// decides the displayed order, so entries may be appended out of time order.
 		MessageAppControl.me.HistoryList.Add (new MessageHistory(nameOfMother, numberOfMother, new System.DateTime(2014,10,31,17,30,11), 1, I2.Loc.ScriptLocalization.Get ("LB_BEFORE_TEXT_4_7"), 0));
 
