@@ -131,19 +131,19 @@ public class TimeLineControl : MonoBehaviour {
 		if (PlayerPrefsControl.me.GetVars("ToDoInstalled") == 1 && PlayerPrefsControl.me.GetVars("ToDoTutorialOver") == 2) {
 			
 			if (madeList.Count > index) {
-				madeList[index].SendMessage("ApplyIcon", (int)1);
+				madeList[index].SendMessage("ApplyIcon", 1);
 			} else {
-				GameObject aaa = Instantiate(ListPrefab) as GameObject;
-				madeList.Add(aaa);
-				aaa.transform.SetParent(ParentForList);
-				aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-				aaa.SendMessage("ApplyIcon", (int)1);
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("ApplyIcon", 1);
 			}
 			
 			index++;
 			
 			
-			int sanity = 0;
+			int openToDoCount = 0;
 			
 			for (int i = 0; i < ToDoAppControl.me.TodoList.Count; i++) {
 				// Achieved to-dos are skipped. If every to-do is achieved, the count stays 0 and a
@@ -153,29 +153,29 @@ public class TimeLineControl : MonoBehaviour {
 					if (madeList.Count > index) {
 						madeList[index].SendMessage("ApplyToDo", ToDoAppControl.me.TodoList[i]);
 					} else {
-						GameObject aaa = Instantiate(ListPrefab) as GameObject;
-						madeList.Add(aaa);
-						aaa.transform.SetParent(ParentForList);
-						aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-						aaa.SendMessage("ApplyToDo", ToDoAppControl.me.TodoList[i]);
+						GameObject row = Instantiate(ListPrefab);
+						madeList.Add(row);
+						row.transform.SetParent(ParentForList);
+						row.transform.localScale = new Vector3(1f, 1f, 1f);
+						row.SendMessage("ApplyToDo", ToDoAppControl.me.TodoList[i]);
 					}
 					
 					index++;
-					sanity++;
+					openToDoCount++;
 					
 				}
 			} // for 끝
 			
-			if (sanity == 0) {
+			if (openToDoCount == 0) {
 				
 				if (madeList.Count > index) {
 					madeList[index].SendMessage("ApplyNull");
 				} else {
-					GameObject aaa = Instantiate(ListPrefab) as GameObject;
-					madeList.Add(aaa);
-					aaa.transform.SetParent(ParentForList);
-					aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-					aaa.SendMessage("ApplyNull");
+					GameObject row = Instantiate(ListPrefab);
+					madeList.Add(row);
+					row.transform.SetParent(ParentForList);
+					row.transform.localScale = new Vector3(1f, 1f, 1f);
+					row.SendMessage("ApplyNull");
 				}
 				
 				index++;
@@ -187,19 +187,19 @@ public class TimeLineControl : MonoBehaviour {
 		
 		
 		if (madeList.Count > index) {
-			madeList[index].SendMessage("ApplyIcon", (int)2);
+			madeList[index].SendMessage("ApplyIcon", 2);
 		} else {
-			GameObject aaa = Instantiate(ListPrefab) as GameObject;
-			madeList.Add(aaa);
-			aaa.transform.SetParent(ParentForList);
-			aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-			aaa.SendMessage("ApplyIcon", (int)2);
+			GameObject row = Instantiate(ListPrefab);
+			madeList.Add(row);
+			row.transform.SetParent(ParentForList);
+			row.transform.localScale = new Vector3(1f, 1f, 1f);
+			row.SendMessage("ApplyIcon", 2);
 		}
 		
 		index++;
 		
 		
-		int sanity2 = 0;
+		int messageCount = 0;
 		
 		// Messages are listed in MList order. Nothing here sorts them, so newest-first depends on
 		// the list being sorted elsewhere with CompareTo.
@@ -208,28 +208,28 @@ public class TimeLineControl : MonoBehaviour {
 			if (madeList.Count > index) {
 				madeList[index].SendMessage("ApplySMS", MList[i]);
 			} else {
-				GameObject aaa = Instantiate(ListPrefab) as GameObject;
-				madeList.Add(aaa);
-				aaa.transform.SetParent(ParentForList);
-				aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-				aaa.SendMessage("ApplySMS", MList[i]);
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("ApplySMS", MList[i]);
 			}
 			
 			index++;
-			sanity2++;
+			messageCount++;
 			
 		} // for 끝
 		
-		if (sanity2 == 0) {
+		if (messageCount == 0) {
 			
 			if (madeList.Count > index) {
 				madeList[index].SendMessage("ApplyNull");
 			} else {
-				GameObject aaa = Instantiate(ListPrefab) as GameObject;
-				madeList.Add(aaa);
-				aaa.transform.SetParent(ParentForList);
-				aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-				aaa.SendMessage("ApplyNull");
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("ApplyNull");
 			}
 			
 			index++;
@@ -237,46 +237,46 @@ public class TimeLineControl : MonoBehaviour {
 		}
 		
 		if (madeList.Count > index) {
-			madeList[index].SendMessage("ApplyIcon", (int)3);
+			madeList[index].SendMessage("ApplyIcon", 3);
 		} else {
-			GameObject aaa = Instantiate(ListPrefab) as GameObject;
-			madeList.Add(aaa);
-			aaa.transform.SetParent(ParentForList);
-			aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-			aaa.SendMessage("ApplyIcon", (int)3);
+			GameObject row = Instantiate(ListPrefab);
+			madeList.Add(row);
+			row.transform.SetParent(ParentForList);
+			row.transform.localScale = new Vector3(1f, 1f, 1f);
+			row.SendMessage("ApplyIcon", 3);
 		}
 		
 		index++;
 		
-		int sanity3 = 0;
+		int callCount = 0;
 		
 		for (int i = 0; i < CList.Count; i++) {
 			
 			if (madeList.Count > index) {
 				madeList[index].SendMessage("ApplyCall", CList[i]);
 			} else {
-				GameObject aaa = Instantiate(ListPrefab) as GameObject;
-				madeList.Add(aaa);
-				aaa.transform.SetParent(ParentForList);
-				aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-				aaa.SendMessage("ApplyCall", CList[i]);
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("ApplyCall", CList[i]);
 			}
 			
 			index++;
-			sanity3++;
+			callCount++;
 			
 		} // for 끝
 		
-		if (sanity3 == 0) {
+		if (callCount == 0) {
 			
 			if (madeList.Count > index) {
 				madeList[index].SendMessage("ApplyNull");
 			} else {
-				GameObject aaa = Instantiate(ListPrefab) as GameObject;
-				madeList.Add(aaa);
-				aaa.transform.SetParent(ParentForList);
-				aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-				aaa.SendMessage("ApplyNull");
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("ApplyNull");
 			}
 			
 			index++;
