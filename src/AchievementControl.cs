@@ -66,55 +66,55 @@ public class AchievementControl : MonoBehaviour
         {
             // Stays false for any num without a case (20, 24 and values above 26, for example), so
             // an unknown task counts as a wrong answer in the last branch below.
-            bool isTrue = false;
+            bool isRight = false;
             switch (num)
             {
                 case 1:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 2:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 3:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie2") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 4:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie2") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 5:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie2") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 6:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie3") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 61:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie3") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 62:
                     if (PlayerPrefsControl.me.GetVars("ProfileOfDickie3") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 //Terror
@@ -126,7 +126,7 @@ public class AchievementControl : MonoBehaviour
                     // "Fourth" is 1 if the answer came in through the law pad.
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -143,7 +143,7 @@ public class AchievementControl : MonoBehaviour
 
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -158,7 +158,7 @@ public class AchievementControl : MonoBehaviour
 
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -173,7 +173,7 @@ public class AchievementControl : MonoBehaviour
 
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -195,7 +195,7 @@ public class AchievementControl : MonoBehaviour
 
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -214,7 +214,7 @@ public class AchievementControl : MonoBehaviour
                 case 12:
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
 
@@ -223,7 +223,7 @@ public class AchievementControl : MonoBehaviour
 
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -238,7 +238,7 @@ public class AchievementControl : MonoBehaviour
 
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -257,7 +257,7 @@ public class AchievementControl : MonoBehaviour
 
                     if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
 
                         if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                         {
@@ -275,7 +275,7 @@ public class AchievementControl : MonoBehaviour
                     
                     if (PlayerPrefsControl.me.GetVars("WhatIsPrivatePicPass") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
 
@@ -283,33 +283,33 @@ public class AchievementControl : MonoBehaviour
                 case 17:
                     if (PlayerPrefsControl.me.GetVars("WhatIsGathering") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 18:
                     if (PlayerPrefsControl.me.GetVars("WhatIsGathering") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                 case 19:
                     if (PlayerPrefsControl.me.GetVars("WhatIsGathering") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                     //일몰
                 case 21:
                     if (PlayerPrefsControl.me.GetVars("WhatIsNumber") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                     }
                     break;
                     //FB로그인
                 case 22:
                     if (PlayerPrefsControl.me.GetVars("FBLogin") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                         // The value 2 marks a found login field. Tasks 22 and 23 (and 25 and 26)
                         // each record one half of a login.
                         PlayerPrefsControl.me.SetVars("EmailFound", 2);
@@ -318,7 +318,7 @@ public class AchievementControl : MonoBehaviour
                 case 23:
                     if (PlayerPrefsControl.me.GetVars("FBLogin") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                         PlayerPrefsControl.me.SetVars("PassCodeFound", 2);
                     }
                     break;
@@ -326,14 +326,14 @@ public class AchievementControl : MonoBehaviour
                 case 25:
                     if (PlayerPrefsControl.me.GetVars("TwitterLogin") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                         PlayerPrefsControl.me.SetVars("IDFound", 2);
                     }
                     break;
                 case 26:
                     if (PlayerPrefsControl.me.GetVars("TwitterLogin") == 1)
                     {
-                        isTrue = true;
+                        isRight = true;
                         PlayerPrefsControl.me.SetVars("TwitterPassCodeFound", 2);
                     }
                     break;
@@ -346,7 +346,7 @@ public class AchievementControl : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("Fourth", 0) == 0 || (PlayerPrefs.GetInt("Fourth", 0) == 1 && isThisFromLawPad == true))
                 {
-                    if (isTrue)
+                    if (isRight)
                     {
                         SavePointControl.me.TempSaveStats();
                         ToDoAppControl.me.ToDoAchieve(num);
@@ -361,7 +361,7 @@ public class AchievementControl : MonoBehaviour
                 }
                 else
                 {
-                    if (isTrue)
+                    if (isRight)
                     {
                         NotificationController.me.TerrorInput(num);
                         RightOrWrong(true);
@@ -375,7 +375,7 @@ public class AchievementControl : MonoBehaviour
             }
             else if(num == 16 || num == 21 || num == 23 || num == 26)
             {
-                if (isTrue)
+                if (isRight)
                 {
                     SavePointControl.me.TempSaveStats();
                     ToDoAppControl.me.ToDoAchieve(num);
@@ -383,7 +383,7 @@ public class AchievementControl : MonoBehaviour
             }
             else
             {
-                if (isTrue)
+                if (isRight)
                 {
                     SavePointControl.me.TempSaveStats();
                     ToDoAppControl.me.ToDoAchieve(num);
@@ -414,13 +414,13 @@ public class AchievementControl : MonoBehaviour
     /// started by string name, which is what lets StopCoroutine by name cancel them. The mark is
     /// reset to invisible and placed 2 units above the touch point before each run.
     /// </summary>
-    public void RightOrWrong(bool mbool)
+    public void RightOrWrong(bool isRight)
     {
         PlaySFX();
         // Set before the coroutine starts, and cleared only at the end of RightIE or WrongIE,
         // about 0.7 s later. Until then AchievedOrNot ignores input.
         isOXOn = true;
-        if (mbool)
+        if (isRight)
         {
             StopCoroutine("RightIE");
             StopCoroutine("WrongIE");
