@@ -115,9 +115,9 @@ public class TopBarControl : MonoBehaviour
         Clock.text = dateTime.ToString("HH:mm");
     }
 
-    public void X_CountFunc(bool isTrue)
+    public void X_CountFunc(bool isRight)
     {
-        if (isTrue == false)
+        if (isRight == false)
         {
             x_Count += 1;
         }
@@ -197,7 +197,7 @@ public class TopBarControl : MonoBehaviour
         }
     }
 
-    IEnumerator BatteryChangeIE(bool minusOrPlus)
+    IEnumerator BatteryChangeIE(bool goingUp)
     {
         // Waits until no notification is appearing, leaving or showing, so the red or blue flash
         // does not run at the same time as one.
@@ -205,7 +205,7 @@ public class TopBarControl : MonoBehaviour
         {
             yield return null;
         }
-        if (minusOrPlus == false)
+        if (goingUp == false)
         {
             BatteryRed.enabled = true;
         }
@@ -213,10 +213,10 @@ public class TopBarControl : MonoBehaviour
         {
             BatteryBlue.enabled = true;
         }
-        TopBarBack.color = minusOrPlus == false ? redColor : blueColor;
+        TopBarBack.color = goingUp == false ? redColor : blueColor;
         // Each step is 25%, for example a status of 3 gives "75%".
         PercentText.text = (BatteryStatus * 25).ToString() + "%";
-        PercentText.color = minusOrPlus == false ? redColor : blueColor;
+        PercentText.color = goingUp == false ? redColor : blueColor;
         // BatteryStatus must be 0..4 here to index BatterySprites. BatteryDown and BatteryUp only
         // refuse to move from 0 or from 4; a step larger than the room left pushes it out of
         // range.
@@ -227,19 +227,19 @@ public class TopBarControl : MonoBehaviour
         // Flashes between the new level and the level it came from: after a drop the old level is
         // one higher, after a gain one lower. At 0 or 4 the neighbour index still falls inside the
         // five-entry array.
-        BatteryImage.sprite = BatterySprites[BatteryStatus + (minusOrPlus ? -1 : 1)];
+        BatteryImage.sprite = BatterySprites[BatteryStatus + (goingUp ? -1 : 1)];
         yield return new WaitForSeconds(0.4f);
         BatteryImage.sprite = BatterySprites[BatteryStatus];
-        PercentText.color = minusOrPlus == false ? redColor : blueColor;
+        PercentText.color = goingUp == false ? redColor : blueColor;
         yield return new WaitForSeconds(0.4f);
         PercentText.color = Color.white;
-        BatteryImage.sprite = BatterySprites[BatteryStatus + (minusOrPlus ? -1 : 1)];
+        BatteryImage.sprite = BatterySprites[BatteryStatus + (goingUp ? -1 : 1)];
         yield return new WaitForSeconds(0.4f);
         BatteryImage.sprite = BatterySprites[BatteryStatus];
-        PercentText.color = minusOrPlus == false ? redColor : blueColor;
+        PercentText.color = goingUp == false ? redColor : blueColor;
         yield return new WaitForSeconds(0.4f);
         PercentText.color = Color.white;
-        BatteryImage.sprite = BatterySprites[BatteryStatus + (minusOrPlus ? -1 : 1)];
+        BatteryImage.sprite = BatterySprites[BatteryStatus + (goingUp ? -1 : 1)];
         yield return new WaitForSeconds(0.4f);
         // At 0 the empty sprite replaces the numbered one, and Blink keeps running until the next
         // BatteryDown or BatteryUp stops it.
@@ -507,9 +507,9 @@ public class TopBarControl : MonoBehaviour
         SkipButtonChosen = true;
     }
 
-    public void EndingTitleInput(string other)
+    public void EndingTitleInput(string title)
     {
-        StartCoroutine("WriteText", other);
+        StartCoroutine("WriteText", title);
     }
 
     public IEnumerator WriteText(string text)
