@@ -30,7 +30,7 @@ public class UnreadNotiButton : MonoBehaviour {
 
 	private string nameForNotiBooting;
 	private string numberForNotiBooting;
-	TimeLine SavePointListSet;
+	TimeLine savePoint;
 	
 	void Start () {
 		
@@ -281,7 +281,7 @@ public class UnreadNotiButton : MonoBehaviour {
 		ResetAllElementsForSave ();
 		
 		// Kept so Loading can restore this save point if the load is confirmed.
-		SavePointListSet = TL;
+		savePoint = TL;
 		IsCallMessageToDo = TL.IsCallMessageToDo;
 		
 		if(IsCallMessageToDo == 1) {
@@ -480,12 +480,12 @@ public class UnreadNotiButton : MonoBehaviour {
 	
 	void Loading () {
 
-		ClockController.me.SetDateTime (SavePointListSet.SaveDate);
-		PhoneAppControl.me.HistoryList = SavePointListSet.CallHistoryListForTL;
-		MessageAppControl.me.HistoryList = SavePointListSet.MessageHistoryListForTL;
-		ToDoAppControl.me.TodoList = SavePointListSet.ToDoHistoryListForTL;
+		ClockController.me.SetDateTime (savePoint.SaveDate);
+		PhoneAppControl.me.HistoryList = savePoint.CallHistoryListForTL;
+		MessageAppControl.me.HistoryList = savePoint.MessageHistoryListForTL;
+		ToDoAppControl.me.TodoList = savePoint.ToDoHistoryListForTL;
 		// Lists are handed over as references from the save point, not copied here.
-		PlayerPrefsControl.me.dictionaryVariables = SavePointListSet.VariablesForTL;
+		PlayerPrefsControl.me.dictionaryVariables = savePoint.VariablesForTL;
 
 	} 
 	
