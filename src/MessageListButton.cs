@@ -37,23 +37,23 @@ public class MessageListButton : MonoBehaviour
 
 			else
 			{
-				string ename = " ";
-				string jnameHalf = "・";
-				string jnameFull = "·";
+				string whiteSpace = " ";
+				string middleDot = "・";
+				string middleDot2 = "·";
 
 				// Shows only the part before the first separator. The middle dots are checked
 				// before the space, so a name with both is cut at the dot.
-				if (other.Name.Contains(jnameHalf))
+				if (other.Name.Contains(middleDot))
 				{
-					Name.text = other.Name.Substring(0, other.Name.IndexOf(jnameHalf));
+					Name.text = other.Name.Substring(0, other.Name.IndexOf(middleDot));
 				}
-				else if(other.Name.Contains(jnameFull))
+				else if(other.Name.Contains(middleDot2))
 				{
-					Name.text = other.Name.Substring(0, other.Name.IndexOf(jnameFull));
+					Name.text = other.Name.Substring(0, other.Name.IndexOf(middleDot2));
 				}
-				else if (other.Name.Contains(ename))
+				else if (other.Name.Contains(whiteSpace))
 				{
-					Name.text = other.Name.Substring(0, other.Name.IndexOf(ename));
+					Name.text = other.Name.Substring(0, other.Name.IndexOf(whiteSpace));
 				}
 				else
 				{
