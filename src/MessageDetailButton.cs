@@ -78,15 +78,15 @@ public class MessageDetailButton : MonoBehaviour
 			Line3.enabled = true;
 		}
 
-		RectTransform RT = Content.gameObject.GetComponent<RectTransform>();
-		RT.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 9f * currentLineCount);
+		RectTransform contentRect = Content.gameObject.GetComponent<RectTransform>();
+		contentRect.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 9f * currentLineCount);
 
 
 		//received message
 		if (other.ReceivedSent == 1)
 		{
 			Content.alignment = TextAlignmentOptions.MidlineLeft;
-			RT.anchoredPosition = new Vector2(-9f, 0f);
+			contentRect.anchoredPosition = new Vector2(-9f, 0f);
 
 			if (currentLineCount == 1)
 			{
@@ -115,7 +115,7 @@ public class MessageDetailButton : MonoBehaviour
 		else
 		{
 			Content.alignment = TextAlignmentOptions.MidlineRight;
-			RT.anchoredPosition = new Vector2(9f, 0f);
+			contentRect.anchoredPosition = new Vector2(9f, 0f);
 
 			if (currentLineCount == 1)
 			{
