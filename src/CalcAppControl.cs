@@ -204,9 +204,9 @@ public class CalcAppControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// num picks base 2, 8 or 16. A typed number beyond Int64 range is left as it is.
+	/// numberBase picks base 2, 8 or 16. A typed number beyond Int64 range is left as it is.
 	/// </summary>
-	public void HexButtonClicked(int num)
+	public void HexButtonClicked(int numberBase)
 	{
 		if (GameController.me.IsTouchAvailable)
 		{
@@ -215,7 +215,7 @@ public class CalcAppControl : MonoBehaviour
 				return;
 			}
 
-			if (num == 2)
+			if (numberBase == 2)
 			{
 				//Int64로 형변환을 한번 해주고
 				long iGetValue = Convert.ToInt64(NumText.text);
@@ -243,13 +243,13 @@ public class CalcAppControl : MonoBehaviour
 				NumText.text = sBinary;
 			}
 
-			if (num == 8)
+			if (numberBase == 8)
 			{
 				long num8 = Convert.ToInt64(NumText.text);
 				NumText.text = Convert.ToString(num8, 8);
 			}
 
-			if (num == 16)
+			if (numberBase == 16)
 			{
 				long num16 = Convert.ToInt64(NumText.text);
 				NumText.text = num16.ToString("X");
