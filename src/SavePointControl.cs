@@ -86,13 +86,13 @@ public class SavePointControl : MonoBehaviour {
 		// Rows are reused by position. A row is instantiated only when this pass needs more rows
 		// than already exist.
 		if (madeList.Count > index) {
-			madeList[index].SendMessage("ApplyIconForSave", (int)1);
+			madeList[index].SendMessage("ApplyIconForSave", 1);
 		} else {
-			GameObject aaa = Instantiate(ListPrefab) as GameObject;
-			madeList.Add(aaa);
-			aaa.transform.SetParent(ParentForList);
-			aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-			aaa.SendMessage("ApplyIconForSave", (int)1);
+			GameObject row = Instantiate(ListPrefab);
+			madeList.Add(row);
+			row.transform.SetParent(ParentForList);
+			row.transform.localScale = new Vector3(1f, 1f, 1f);
+			row.SendMessage("ApplyIconForSave", 1);
 		}
 		
 		index++;
@@ -100,23 +100,23 @@ public class SavePointControl : MonoBehaviour {
 		if (madeList.Count > index) {
 			madeList[index].SendMessage("ApplyRebootForSave");
 		} else {
-			GameObject aaa = Instantiate(ListPrefab) as GameObject;
-			madeList.Add(aaa);
-			aaa.transform.SetParent(ParentForList);
-			aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-			aaa.SendMessage("ApplyRebootForSave");
+			GameObject row = Instantiate(ListPrefab);
+			madeList.Add(row);
+			row.transform.SetParent(ParentForList);
+			row.transform.localScale = new Vector3(1f, 1f, 1f);
+			row.SendMessage("ApplyRebootForSave");
 		}
 		
 		index++;
 
 		if (madeList.Count > index) {
-			madeList[index].SendMessage("ApplyIconForSave", (int)2);
+			madeList[index].SendMessage("ApplyIconForSave", 2);
 		} else {
-			GameObject aaa = Instantiate(ListPrefab) as GameObject;
-			madeList.Add(aaa);
-			aaa.transform.SetParent(ParentForList);
-			aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-			aaa.SendMessage("ApplyIconForSave", (int)2);
+			GameObject row = Instantiate(ListPrefab);
+			madeList.Add(row);
+			row.transform.SetParent(ParentForList);
+			row.transform.localScale = new Vector3(1f, 1f, 1f);
+			row.SendMessage("ApplyIconForSave", 2);
 		}
 		
 		index++;
@@ -127,11 +127,11 @@ public class SavePointControl : MonoBehaviour {
 			if (madeList.Count > index) {
 				madeList[index].SendMessage("ApplyForSave", SaveList[0]);
 			} else {
-				GameObject aaa = Instantiate(ListPrefab) as GameObject;
-				madeList.Add(aaa);
-				aaa.transform.SetParent(ParentForList);
-				aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-				aaa.SendMessage("ApplyForSave", SaveList[0]);
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("ApplyForSave", SaveList[0]);
 			}
 			
 			index++;
@@ -142,11 +142,11 @@ public class SavePointControl : MonoBehaviour {
 			if (madeList.Count > index) {
 				madeList[index].SendMessage("ApplyNullForSave");
 			} else {
-				GameObject aaa = Instantiate(ListPrefab) as GameObject;
-				madeList.Add(aaa);
-				aaa.transform.SetParent(ParentForList);
-				aaa.transform.localScale = new Vector3(1f, 1f, 1f);
-				aaa.SendMessage("ApplyNullForSave");
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("ApplyNullForSave");
 			}
 			
 			index++;
