@@ -75,22 +75,22 @@ public class LawPadControl : MonoBehaviour {
 	/// destroy rows 4 and 3.
 	/// </summary>
 	public void ListUp() {
-		int IndexOfWorked = 0;
+		int filledRowCount = 0;
 		for (int a = 0; a < LawsList.Count; a++) {
 			if (madeLawList.Count > a) {
 				madeLawList[a].GetComponent<LawListButton>().SetButton(LawsList[a]);
 			}
 			else {
-				GameObject tempPref = Instantiate(ListPrefab);
-				madeLawList.Add(tempPref);
-				tempPref.transform.SetParent(ParentOfList);
-				tempPref.transform.localScale = new Vector3(1f, 1f, 1f);
-				tempPref.GetComponent<LawListButton>().SetButton(LawsList[a]);
+				GameObject row = Instantiate(ListPrefab);
+				madeLawList.Add(row);
+				row.transform.SetParent(ParentOfList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.GetComponent<LawListButton>().SetButton(LawsList[a]);
 			}
-			IndexOfWorked++;
+			filledRowCount++;
 		}
-		if (madeLawList.Count > IndexOfWorked) {
-			for (int a = madeLawList.Count - 1; a > IndexOfWorked - 1; a--) {
+		if (madeLawList.Count > filledRowCount) {
+			for (int a = madeLawList.Count - 1; a > filledRowCount - 1; a--) {
 				Destroy(madeLawList[a]);
 				madeLawList.RemoveAt(a);
 			}
@@ -102,9 +102,9 @@ public class LawPadControl : MonoBehaviour {
 		}
 		madeLawList.Clear();
 	}
-	public void ChangeText(Laws other) {
-		ChosenLaw = other;
-		ContentText.text = other.LawContent;
+	public void ChangeText(Laws law) {
+		ChosenLaw = law;
+		ContentText.text = law.LawContent;
 		ResetLists(false);
 	}
 	/// <summary>
