@@ -66,11 +66,11 @@ public class ChattingControl : MonoBehaviour
 			gb.GetComponent<ChattingDetail>().StopWritting();
 		}
 
-		GameObject clone1 = Instantiate(ButtonPrefab);
-		madeList.Add(clone1);
-		clone1.transform.SetParent(ParentGrid.transform);
-		clone1.transform.localScale = new Vector3(1f, 1f, 1f);
-		clone1.GetComponent<ChattingDetail>().ChatDetail(mContent, ReceivedOrSent);
+		GameObject bubble = Instantiate(ButtonPrefab);
+		madeList.Add(bubble);
+		bubble.transform.SetParent(ParentGrid.transform);
+		bubble.transform.localScale = new Vector3(1f, 1f, 1f);
+		bubble.GetComponent<ChattingDetail>().ChatDetail(mContent, ReceivedOrSent);
 	}
 
 
@@ -78,20 +78,20 @@ public class ChattingControl : MonoBehaviour
 	/// Plays a conversation line by line; eventInt selects extra sounds and pauses, 0 for none.
 	/// With skip chosen every line appears at once.
 	/// </summary>
-	public IEnumerator ChattingList(List<ChattingContent> other, int eventInt = 0)
+	public IEnumerator ChattingList(List<ChattingContent> lines, int eventInt = 0)
 	{
 		if (eventInt == 1) PhoneAppControl.me.PlayNoiseSFX();
 
-		for (int i = 0; i < other.Count; i++)
+		for (int i = 0; i < lines.Count; i++)
 		{
-			GameObject clone1 = Instantiate(ButtonPrefab);
-			madeList.Add(clone1);
-			clone1.transform.SetParent(ParentGrid.transform);
-			clone1.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject bubble = Instantiate(ButtonPrefab);
+			madeList.Add(bubble);
+			bubble.transform.SetParent(ParentGrid.transform);
+			bubble.transform.localScale = new Vector3(1f, 1f, 1f);
 
 			if (TopBarControl.me.SkipButtonChosen)
 			{
-				clone1.GetComponent<ChattingDetail>().ChatDetailFast(other[i].Content, other[i].ReceivedSent);
+				bubble.GetComponent<ChattingDetail>().ChatDetailFast(lines[i].Content, lines[i].ReceivedSent);
 				// Still yields once per line, giving the layout a frame between bubbles.
 				yield return new WaitForSeconds(0f);
 
@@ -125,9 +125,9 @@ public class ChattingControl : MonoBehaviour
 					PlaySFX();
 				}
 
-				clone1.GetComponent<ChattingDetail>().ChatDetail(other[i].Content, other[i].ReceivedSent);
+				bubble.GetComponent<ChattingDetail>().ChatDetail(lines[i].Content, lines[i].ReceivedSent);
 				// The pause below is timed from the end of the typing effect, not from its start.
-				while (clone1.GetComponent<ChattingDetail>().IsTyping)
+				while (bubble.GetComponent<ChattingDetail>().IsTyping)
 				{
 					yield return null;
 				}
@@ -145,7 +145,7 @@ public class ChattingControl : MonoBehaviour
 				StopSFX();
 
 				// Longer lines wait longer: 70 characters give 1.5 + 2 = 3.5 s.
-				float timeForTexts = other[i].Content.Length / 35f;
+				float timeForTexts = lines[i].Content.Length / 35f;
 				Debug.Log(averageInterval + timeForTexts);
 				yield return new WaitForSeconds(averageInterval + timeForTexts);
 
@@ -189,10 +189,10 @@ public class ChattingControl : MonoBehaviour
 
 	public void InfoWaiting()
 	{
-		GameObject clone2 = Instantiate(InfoButtonPrefab);
-		madeList.Add(clone2);
-		clone2.transform.SetParent(ParentGrid.transform);
-		clone2.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject infoBubble = Instantiate(InfoButtonPrefab);
+		madeList.Add(infoBubble);
+		infoBubble.transform.SetParent(ParentGrid.transform);
+		infoBubble.transform.localScale = new Vector3(1f, 1f, 1f);
 		ScrollDownToBottom();
 	}
 
