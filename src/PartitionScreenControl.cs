@@ -13,7 +13,7 @@ public class PartitionScreenControl : MonoBehaviour
 	public GameObject ParentGrid;
 	public UnityEngine.UI.ScrollRect SR;
 	List<GameObject> madeList;
-	List<GameObject> madeList2;
+	List<GameObject> madeInputList;
 	bool isOn;
 	public AudioSource source;
 	public AudioClip TypingClip;
@@ -29,7 +29,7 @@ public class PartitionScreenControl : MonoBehaviour
 	void Start()
 	{
 		madeList = new List<GameObject>();
-		madeList2 = new List<GameObject>();
+		madeInputList = new List<GameObject>();
 	}
 
 	public void ShowInputPrefab()
@@ -37,7 +37,7 @@ public class PartitionScreenControl : MonoBehaviour
 		GameObject newPrefab = Instantiate(InputPrefab);
 
 		// Input boxes go in their own list, but both lists are destroyed together on reset.
-		madeList2.Add(newPrefab);
+		madeInputList.Add(newPrefab);
 
 		newPrefab.transform.SetParent(ParentGrid.transform);
 		newPrefab.transform.localScale = new Vector3(1, 1, 1);
@@ -90,9 +90,9 @@ public class PartitionScreenControl : MonoBehaviour
 	/// otherwise each waits for typing to end, then pauses 1.5 s plus one second per 35 characters,
 	/// so a 70-character line waits 3.5 s.
 	/// </summary>
-	public IEnumerator ChattingList(List<PartitionContent> other)
+	public IEnumerator ChattingList(List<PartitionContent> lines)
 	{
-		for (int i = 0; i < other.Count; i++)
+		for (int i = 0; i < lines.Count; i++)
 		{
 			GameObject chatButton = Instantiate(ButtonPrefab);
 			madeList.Add(chatButton);
@@ -101,13 +101,13 @@ public class PartitionScreenControl : MonoBehaviour
 			chatButton.transform.localScale = new Vector3(1, 1, 1);
 			if (TopBarControl.me.SkipButtonChosen)
 			{
-				chatButton.GetComponent<PartitionButton>().ChatDetailFast(other[i].Content, other[i].ReceivedSent);
+				chatButton.GetComponent<PartitionButton>().ChatDetailFast(lines[i].Content, lines[i].ReceivedSent);
 				yield return new WaitForSeconds(0f);
 			}
 			else
 			{
 				PlaySFX();
-				chatButton.GetComponent<PartitionButton>().ChatDetail(other[i].Content, other[i].ReceivedSent);
+				chatButton.GetComponent<PartitionButton>().ChatDetail(lines[i].Content, lines[i].ReceivedSent);
 				// The typing sound runs until the bubble reports it is no longer typing; Stop cuts
 				// it off before the pause.
 				while (chatButton.GetComponent<PartitionButton>().IsTyping)
@@ -115,7 +115,7 @@ public class PartitionScreenControl : MonoBehaviour
 					yield return null;
 				}
 				source.Stop();
-				yield return new WaitForSeconds(averageInterval + (other[i].Content.Length / 35f));
+				yield return new WaitForSeconds(averageInterval + (lines[i].Content.Length / 35f));
 
 			}
 			// The knock plays only after the third message (index 2) and only while the
@@ -143,11 +143,11 @@ public class PartitionScreenControl : MonoBehaviour
 		}
 		madeList.Clear();
 
-		for (int i = 0; i < madeList2.Count; i++)
+		for (int i = 0; i < madeInputList.Count; i++)
 		{
-			Destroy(madeList2[i]);
+			Destroy(madeInputList[i]);
 		}
-		madeList2.Clear();
+		madeInputList.Clear();
 
 	}
 
