@@ -204,14 +204,13 @@ public class MusicAppControl : MonoBehaviour
 
 	int GetNextMusic()
 	{
-		int ind = 0;
-		ind = indexOfBGM + 1;
+		int nextIndex = indexOfBGM + 1;
 		// Wraps past the last track to track 0.
-		if (ind >= MusicClips.Length)
+		if (nextIndex >= MusicClips.Length)
 		{
-			ind = 0;
+			nextIndex = 0;
 		}
-		return ind;
+		return nextIndex;
 	}
 
 	public void PlayOrPauseButtonClicked()
