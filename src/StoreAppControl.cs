@@ -173,10 +173,10 @@ public class StoreAppControl : MonoBehaviour
 		{
 			return;
 		}
-		string name = AppNames[app - 1];
+		string appName = AppNames[app - 1];
 		int slot = PlayerPrefsControl.me.GetVars("InstalledApps");
-		PlayerPrefsControl.me.SetVars(name + "Installed", 1);
-		PlayerPrefsControl.me.SetVars(name + "Index", slot);
+		PlayerPrefsControl.me.SetVars(appName + "Installed", 1);
+		PlayerPrefsControl.me.SetVars(appName + "Index", slot);
 		PlayerPrefsControl.me.SetVars("InstalledApps", slot + 1);
 		ListUp();
 		MainAppsControl.me.ResetApps();
