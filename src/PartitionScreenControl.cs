@@ -34,39 +34,39 @@ public class PartitionScreenControl : MonoBehaviour
 
 	public void ShowInputPrefab()
 	{
-		GameObject newPrefab = Instantiate(InputPrefab);
+		GameObject inputBox = Instantiate(InputPrefab);
 
 		// Input boxes go in their own list, but both lists are destroyed together on reset.
-		madeInputList.Add(newPrefab);
+		madeInputList.Add(inputBox);
 
-		newPrefab.transform.SetParent(ParentGrid.transform);
-		newPrefab.transform.localScale = new Vector3(1, 1, 1);
-		newPrefab.GetComponent<PartitionButton>().ActivateInput();
+		inputBox.transform.SetParent(ParentGrid.transform);
+		inputBox.transform.localScale = new Vector3(1, 1, 1);
+		inputBox.GetComponent<PartitionButton>().ActivateInput();
 		ScrollDownToBottom();
 
 	}
 
 	public void ShowPillButton()
 	{
-		GameObject newPrefab = Instantiate(PillPrefab);
+		GameObject pill = Instantiate(PillPrefab);
 
-		madeList.Add(newPrefab);
+		madeList.Add(pill);
 
-		newPrefab.transform.SetParent(ParentGrid.transform);
-		newPrefab.transform.localScale = new Vector3(1, 1, 1);
-		newPrefab.GetComponent<PartitionButton>().ShowPill();
+		pill.transform.SetParent(ParentGrid.transform);
+		pill.transform.localScale = new Vector3(1, 1, 1);
+		pill.GetComponent<PartitionButton>().ShowPill();
 
 	}
 
 	public void ShowPillButtonForFest()
 	{
-		GameObject newPrefab = Instantiate(PillPrefabForFest);
+		GameObject pill = Instantiate(PillPrefabForFest);
 
-		madeList.Add(newPrefab);
+		madeList.Add(pill);
 
-		newPrefab.transform.SetParent(ParentGrid.transform);
-		newPrefab.transform.localScale = new Vector3(1, 1, 1);
-		newPrefab.GetComponent<PartitionButton>().ShowPill();
+		pill.transform.SetParent(ParentGrid.transform);
+		pill.transform.localScale = new Vector3(1, 1, 1);
+		pill.GetComponent<PartitionButton>().ShowPill();
 
 	}
 
@@ -78,11 +78,11 @@ public class PartitionScreenControl : MonoBehaviour
 		{
 			a.GetComponent<PartitionButton>().StopWritting();
 		}
-		GameObject newPrefab = Instantiate(ButtonPrefab);
-		madeList.Add(newPrefab);
-		newPrefab.transform.SetParent(ParentGrid.transform);
-		newPrefab.transform.localScale = new Vector3(1, 1, 1);
-		newPrefab.GetComponent<PartitionButton>().ChatDetail(mContent, ReceivedOrSent);
+		GameObject bubble = Instantiate(ButtonPrefab);
+		madeList.Add(bubble);
+		bubble.transform.SetParent(ParentGrid.transform);
+		bubble.transform.localScale = new Vector3(1, 1, 1);
+		bubble.GetComponent<PartitionButton>().ChatDetail(mContent, ReceivedOrSent);
 	}
 
 	/// <summary>
