@@ -48,17 +48,16 @@ public class BigClockControl : MonoBehaviour
 
         // The hour is split into tens and units, so 14:37 gives 1, 4, 3, 7. The hour tens digit is
         // at most 2, and the minute tens digit is at most 5.
-        int num1 = dt.Hour / 10;
-        int num2 = dt.Hour % 10;
-        int num3 = dt.Minute / 10;
-        int num4 = dt.Minute % 10;
+        int hourTens = dt.Hour / 10;
+        int hourUnits = dt.Hour % 10;
+        int minuteTens = dt.Minute / 10;
+        int minuteUnits = dt.Minute % 10;
 
-        FirstNum.sprite = NumSprites[num1];
-        SecondNum.sprite = NumSprites[num2];
-        ThirdNum.sprite = NumSprites[num3];
-        FourthNum.sprite = NumSprites[num4];
+        FirstNum.sprite = NumSprites[hourTens];
+        SecondNum.sprite = NumSprites[hourUnits];
+        ThirdNum.sprite = NumSprites[minuteTens];
+        FourthNum.sprite = NumSprites[minuteUnits];
 
-        DateTimeFormatInfo currentInfo = CultureInfo.CurrentCulture.DateTimeFormat;
         // The number part uses the current culture with fixed patterns, for example "2014. 10. 26.
         // (". The weekday is then appended with its closing bracket.
         DateText.text = string.Format("{0:yyyy}. {0:MM}. {0:dd}. (", dt);
