@@ -87,10 +87,10 @@ public class CreditsControl : MonoBehaviour {
 		CreditsText.font = Resources.Load<TMP_FontAsset>(I2.Loc.ScriptLocalization.Get("TMP_FONT"));
 		CreditsText.text = I2.Loc.ScriptLocalization.Get("LB_CREDITS_CONCEPT");
 		CreditsText.ForceMeshUpdate();
-		TMP_TextInfo tempCount = CreditsText.GetTextInfo(CreditsText.text);
-		int num = tempCount.lineCount;
-		script.preferredHeight = lineHeight * num;
-		TextBackground.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, lineHeight * num);
+		TMP_TextInfo textInfo = CreditsText.GetTextInfo(CreditsText.text);
+		int lineCount = textInfo.lineCount;
+		script.preferredHeight = lineHeight * lineCount;
+		TextBackground.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, lineHeight * lineCount);
 		if (isStartOrGame == 1) {
 			BlackBlank.SetActive(false);
 			BackButton.enabled = true;
