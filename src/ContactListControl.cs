@@ -68,11 +68,11 @@ public class ContactListControl : MonoBehaviour
 			}
 			else
 			{
-				GameObject clone1 = Instantiate(ListPrefab);
-				madeList.Add(clone1);
-				clone1.transform.SetParent(this.gameObject.transform);
-				clone1.transform.localScale = new Vector3(1f, 1f, 1f);
-				clone1.SendMessage("ContactsDetail", ContactList[i]);
+				GameObject newRow = Instantiate(ListPrefab);
+				madeList.Add(newRow);
+				newRow.transform.SetParent(this.gameObject.transform);
+				newRow.transform.localScale = new Vector3(1f, 1f, 1f);
+				newRow.SendMessage("ContactsDetail", ContactList[i]);
 			}
 
 			listMadeNum = listMadeNum + 1;
