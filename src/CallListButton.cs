@@ -21,14 +21,14 @@ public class CallListButton : MonoBehaviour
 	/// <summary>
 	/// RCM 1 shows the receive icon, 2 the call-out icon, and any other value the bounce icon.
 	/// </summary>
-	public void CallInfo(CallHistory other)
+	public void CallInfo(CallHistory call)
 	{
 
-		if (other.RCM == 1)
+		if (call.RCM == 1)
 		{
 			Icon.sprite = Receive;
 		}
-		else if (other.RCM == 2)
+		else if (call.RCM == 2)
 		{
 			Icon.sprite = CallOut;
 		}
@@ -38,23 +38,23 @@ public class CallListButton : MonoBehaviour
 		}
 
 		// With no name the number shows in a pixel font at size 8; names use size 6.
-		if (other.Name == string.Empty)
+		if (call.Name == string.Empty)
 		{
-			Name.text = "<font=\"Pixel Millennium SDF\">" + other.Number;
+			Name.text = "<font=\"Pixel Millennium SDF\">" + call.Number;
 			Name.fontSize = 8;
 		}
 		else
 		{
-			Name.text = other.Name;
+			Name.text = call.Name;
 			Name.fontSize = 6;
 		}
-		if (other.Answered)
+		if (call.Answered)
 		{
 			Time.font = Resources.Load<TMPro.TMP_FontAsset>(I2.Loc.ScriptLocalization.Get("TMP_FONT_PIXEL"));
-			Time.text = other.TimeElapsed;
+			Time.text = call.TimeElapsed;
 			Time.fontSize = 8;
 		}
-		else if (other.RCM == 3)
+		else if (call.RCM == 3)
 		{
 			Time.font = Resources.Load<TMPro.TMP_FontAsset>(I2.Loc.ScriptLocalization.Get("TMP_FONT"));
 			Time.text = I2.Loc.ScriptLocalization.Get("LB_FIRST_MC");
@@ -68,16 +68,16 @@ public class CallListButton : MonoBehaviour
 		}
 
 		// Under a whole day since the call shows only the time; older calls show the date.
-		System.TimeSpan test = ClockController.me.GetDateTime() - other.CallDate;
-		if (test.Days == 0)
+		System.TimeSpan sinceCall = ClockController.me.GetDateTime() - call.CallDate;
+		if (sinceCall.Days == 0)
 		{
-			Date.text = other.CallDate.ToShortTimeString();
+			Date.text = call.CallDate.ToShortTimeString();
 		}
 		else
 		{
-			Date.text = other.CallDate.ToString("yyyy-MM-dd");
+			Date.text = call.CallDate.ToString("yyyy-MM-dd");
 		}
-		intForEvent = other.IntForEvent;
+		intForEvent = call.IntForEvent;
 
 	}
 
