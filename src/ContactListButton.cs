@@ -14,13 +14,13 @@ public class ContactListButton : MonoBehaviour
 	string nameForNotiBooting;
 	string numberForNotiBooting;
 
-	public void ContactsDetail(Contact other)
+	public void ContactsDetail(Contact contact)
 	{
-		nameForNotiBooting = other.Name;
-		numberForNotiBooting = other.PhoneNum;
+		nameForNotiBooting = contact.Name;
+		numberForNotiBooting = contact.PhoneNum;
 		NameText.font = Resources.Load<TMP_FontAsset>(ScriptLocalization.Get("TMP_FONT"));
-		NameText.text = other.Name;
-		NumberText.text = other.PhoneNum;
+		NameText.text = contact.Name;
+		NumberText.text = contact.PhoneNum;
 	}
 
 	public void ButtonClicked()

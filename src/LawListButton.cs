@@ -12,10 +12,10 @@ public class LawListButton : MonoBehaviour {
 	public TextMeshProUGUI LawNumberText;
 	Laws Content;
 
-	public void SetButton(Laws other) {
-		EventNum = other.IntForEvent;
-		LawNumberText.text = other.LawNum;
-		Content = other;
+	public void SetButton(Laws law) {
+		EventNum = law.IntForEvent;
+		LawNumberText.text = law.LawNum;
+		Content = law;
 	}
 
 	/// <summary>
