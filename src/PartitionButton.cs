@@ -94,16 +94,16 @@ public class PartitionButton : MonoBehaviour {
     /// A match of the word anywhere in the input, in any case, ends input for the event; an empty
     /// input reopens the field instead.
     /// </summary>
-    public void InputEnded(TextMeshProUGUI other) {
+    public void InputEnded(TextMeshProUGUI inputText) {
         string str_to_find = "Knock";
         EnterButton.interactable = false;
-        if (System.Text.RegularExpressions.Regex.IsMatch(other.text, str_to_find, System.Text.RegularExpressions.RegexOptions.IgnoreCase)) {
+        if (System.Text.RegularExpressions.Regex.IsMatch(inputText.text, str_to_find, System.Text.RegularExpressions.RegexOptions.IgnoreCase)) {
             Input_Field.DeactivateInputField();
             Input_Field.interactable = false;
             EventController_LB.me.KnockInputEnded = true;
             return;
         }
-        if (other.text == string.Empty) {
+        if (inputText.text == string.Empty) {
             Input_Field.ActivateInputField();
             return;
         }
