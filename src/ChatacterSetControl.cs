@@ -8,12 +8,12 @@ public class ChatacterSetControl : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		string text = File.ReadAllText("replicaJP.txt",Encoding.UTF8);
+		string fileText = File.ReadAllText("replicaJP.txt",Encoding.UTF8);
 
-		Debug.Log (text);
+		Debug.Log (fileText);
 
 		// Splits into UTF-16 code units, so a character outside the BMP counts as two entries.
-		char[] charChars = text.ToCharArray();
+		char[] charChars = fileText.ToCharArray();
 		charChars = GetDistinctValues<char>(charChars);
 		string noRepeat = new string(charChars,0,charChars.Length);
 
