@@ -115,15 +115,15 @@ public class MainAppsControl : MonoBehaviour
 		{
 			return 0;
 		}
-		int num = 0;
+		int openCount = 0;
 		foreach (ToDo todo in ToDoAppControl.me.TodoList)
 		{
 			if (!todo.IsAchieved)
 			{
-				num++;
+				openCount++;
 			}
 		}
-		return num;
+		return openCount;
 	}
 
 	void SetBadge(Image image, TextMeshProUGUI text, int num)
