@@ -257,65 +257,65 @@ public class ToDoAppControl : MonoBehaviour
 	{
 		TutorialText.font = Resources.Load<TMP_FontAsset>(ScriptLocalization.Get("TMP_FONT"));
 		TutorialText.text = ScriptLocalization.Get("LB_TODO_TUTORIAL1");
-		int num = 0;
-		IEnumerable<IGrouping<string, ToDo>> enumerable = from x in TodoList
+		int rowIndex = 0;
+		IEnumerable<IGrouping<string, ToDo>> titleGroups = from x in TodoList
 			group x by x.Title;
-		foreach (IGrouping<string, ToDo> item in enumerable)
+		foreach (IGrouping<string, ToDo> titleGroup in titleGroups)
 		{
-			if (madeList.Count > num)
+			if (madeList.Count > rowIndex)
 			{
-				int num2 = 0;
-				int num3 = 0;
-				foreach (ToDo current2 in item)
+				int taskCount = 0;
+				int achievedCount = 0;
+				foreach (ToDo todo in titleGroup)
 				{
-					num2++;
-					if (current2.IsAchieved)
+					taskCount++;
+					if (todo.IsAchieved)
 					{
-						num3++;
+						achievedCount++;
 					}
 				}
-				ToDoListButton component = madeList[num].GetComponent<ToDoListButton>();
-				component.ButtonIndex = num;
-				component.ComponentNum = num2;
-				component.AchievedNum = num3;
-				component.Name = item.First().Title;
-				madeList[num].SendMessage("ToDoApply");
+				ToDoListButton listButton = madeList[rowIndex].GetComponent<ToDoListButton>();
+				listButton.ButtonIndex = rowIndex;
+				listButton.ComponentNum = taskCount;
+				listButton.AchievedNum = achievedCount;
+				listButton.Name = titleGroup.First().Title;
+				madeList[rowIndex].SendMessage("ToDoApply");
 			}
 			else
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(ListPrefab);
-				madeList.Add(gameObject);
-				gameObject.transform.SetParent(ParentForList);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				int num4 = 0;
-				int num5 = 0;
-				foreach (ToDo current3 in item)
+				GameObject row = UnityEngine.Object.Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentForList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				int taskCount = 0;
+				int achievedCount = 0;
+				foreach (ToDo todo in titleGroup)
 				{
-					num4++;
-					if (current3.IsAchieved)
+					taskCount++;
+					if (todo.IsAchieved)
 					{
-						num5++;
+						achievedCount++;
 					}
 				}
-				ToDoListButton component2 = gameObject.GetComponent<ToDoListButton>();
-				component2.ButtonIndex = num;
-				component2.ComponentNum = num4;
-				component2.AchievedNum = num5;
-				component2.Name = item.First().Title;
-				gameObject.SendMessage("ToDoApply");
+				ToDoListButton listButton = row.GetComponent<ToDoListButton>();
+				listButton.ButtonIndex = rowIndex;
+				listButton.ComponentNum = taskCount;
+				listButton.AchievedNum = achievedCount;
+				listButton.Name = titleGroup.First().Title;
+				row.SendMessage("ToDoApply");
 			}
-			num++;
+			rowIndex++;
 		}
-		if (madeList.Count <= num)
+		if (madeList.Count <= rowIndex)
 		{
 			return;
 		}
 		// The loop runs backwards so that RemoveAt does not shift the indices that are still to be
 		// visited.
-		for (int num6 = madeList.Count - 1; num6 > num - 1; num6--)
+		for (int i = madeList.Count - 1; i > rowIndex - 1; i--)
 		{
-			UnityEngine.Object.Destroy(madeList[num6]);
-			madeList.RemoveAt(num6);
+			UnityEngine.Object.Destroy(madeList[i]);
+			madeList.RemoveAt(i);
 		}
 	}
 
@@ -335,7 +335,7 @@ public class ToDoAppControl : MonoBehaviour
 	public void DetailListUp(string mTitle)
 	{
 		ToDoTitle = mTitle;
-		int num = 0;
+		int rowIndex = 0;
 		if (LocalizationManager.CurrentLanguage == "English" || LocalizationManager.CurrentLanguage == "Italian")
 		{
 			TitleText.font = Resources.Load<TMP_FontAsset>(ScriptLocalization.Get("TMP_FONT_PIXEL"));
@@ -353,34 +353,34 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		TitleText.text = mTitle;
 		// The same exact-title group that ListUp shows and counts.
-		List<ToDo> list = TodoList.FindAll((ToDo x) => x.Title == mTitle);
-		for (int i = 0; i < list.Count; i++)
+		List<ToDo> titleTasks = TodoList.FindAll((ToDo x) => x.Title == mTitle);
+		for (int i = 0; i < titleTasks.Count; i++)
 		{
-			if (madeDetailList.Count > num)
+			if (madeDetailList.Count > rowIndex)
 			{
-				madeDetailList[num].GetComponent<ToDoDetailButton>().ButtonIndex = num;
-				madeDetailList[num].SendMessage("ToDoDetailApply", list[i]);
+				madeDetailList[rowIndex].GetComponent<ToDoDetailButton>().ButtonIndex = rowIndex;
+				madeDetailList[rowIndex].SendMessage("ToDoDetailApply", titleTasks[i]);
 			}
 			else
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(DetailPrefab);
-				madeDetailList.Add(gameObject);
-				gameObject.transform.SetParent(ParentForDetail);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				gameObject.GetComponent<ToDoDetailButton>().ButtonIndex = num;
-				gameObject.SendMessage("ToDoDetailApply", list[i]);
+				GameObject row = UnityEngine.Object.Instantiate(DetailPrefab);
+				madeDetailList.Add(row);
+				row.transform.SetParent(ParentForDetail);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.GetComponent<ToDoDetailButton>().ButtonIndex = rowIndex;
+				row.SendMessage("ToDoDetailApply", titleTasks[i]);
 			}
-			num++;
+			rowIndex++;
 		}
-		if (madeDetailList.Count <= num)
+		if (madeDetailList.Count <= rowIndex)
 		{
 			return;
 		}
 		// As in ListUp, extra detail rows are removed from the end backwards.
-		for (int num2 = madeDetailList.Count - 1; num2 > num - 1; num2--)
+		for (int i = madeDetailList.Count - 1; i > rowIndex - 1; i--)
 		{
-			UnityEngine.Object.Destroy(madeDetailList[num2]);
-			madeDetailList.RemoveAt(num2);
+			UnityEngine.Object.Destroy(madeDetailList[i]);
+			madeDetailList.RemoveAt(i);
 		}
 	}
 
@@ -388,9 +388,9 @@ public class ToDoAppControl : MonoBehaviour
 	/// The pages run from 0 to 3. Only the last page enables the Go button, so the tutorial can be
 	/// closed only after all four pages have been shown. Other values leave the text unchanged.
 	/// </summary>
-	public void ChangeText(int num)
+	public void ChangeText(int page)
 	{
-		switch (num)
+		switch (page)
 		{
 		case 0:
 			TutorialText.text = ScriptLocalization.Get("LB_TODO_TUTORIAL1");
