@@ -535,14 +535,12 @@ public class ToDoAppControl : MonoBehaviour
 	{
 		if (PlayerPrefsControl.me.GetVars("ProfileOfDickie") == 1)
 		{
-			int num = 2;
 			bool flag = true;
 			foreach (ToDo todo in TodoList)
 			{
 				if ((todo.ToDoIndex == 1 && !todo.IsAchieved) || (todo.ToDoIndex == 2 && !todo.IsAchieved))
 				{
 					flag = false;
-					num--;
 				}
 			}
 			if (flag)
@@ -558,14 +556,12 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("ProfileOfDickie2") == 1)
 		{
-			int num2 = 3;
 			bool flag2 = true;
 			foreach (ToDo todo2 in TodoList)
 			{
 				if ((todo2.ToDoIndex == 3 && !todo2.IsAchieved) || (todo2.ToDoIndex == 4 && !todo2.IsAchieved) || (todo2.ToDoIndex == 5 && !todo2.IsAchieved))
 				{
 					flag2 = false;
-					num2--;
 				}
 			}
 			if (flag2)
@@ -645,14 +641,12 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("WhatIsPrivatePicPass") == 1)
 		{
-			int num5 = 1;
 			bool flag6 = true;
 			foreach (ToDo todo5 in TodoList)
 			{
 				if (todo5.ToDoIndex == 16 && !todo5.IsAchieved)
 				{
 					flag6 = false;
-					num5--;
 				}
 			}
 			if (flag6)
@@ -662,14 +656,12 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("WhatIsGathering") == 1)
 		{
-			int num6 = 3;
 			bool flag7 = true;
 			foreach (ToDo todo6 in TodoList)
 			{
 				if ((todo6.ToDoIndex == 17 && !todo6.IsAchieved) || (todo6.ToDoIndex == 18 && !todo6.IsAchieved) || (todo6.ToDoIndex == 19 && !todo6.IsAchieved))
 				{
 					flag7 = false;
-					num6--;
 				}
 			}
 			if (flag7)
@@ -686,14 +678,12 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("WhatIsNumber") == 1)
 		{
-			int num7 = 1;
 			bool flag8 = true;
 			foreach (ToDo todo7 in TodoList)
 			{
 				if (todo7.ToDoIndex == 21 && !todo7.IsAchieved)
 				{
 					flag8 = false;
-					num7--;
 				}
 			}
 			if (flag8)
@@ -703,14 +693,12 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("FBLogin") == 1)
 		{
-			int num8 = 2;
 			bool flag9 = true;
 			foreach (ToDo todo8 in TodoList)
 			{
 				if ((todo8.ToDoIndex == 22 && !todo8.IsAchieved) || (todo8.ToDoIndex == 23 && !todo8.IsAchieved))
 				{
 					flag9 = false;
-					num8--;
 				}
 			}
 			if (flag9)
@@ -727,14 +715,12 @@ public class ToDoAppControl : MonoBehaviour
 		{
 			return;
 		}
-		int num9 = 2;
 		bool flag10 = true;
 		foreach (ToDo todo9 in TodoList)
 		{
 			if ((todo9.ToDoIndex == 25 && !todo9.IsAchieved) || (todo9.ToDoIndex == 26 && !todo9.IsAchieved))
 			{
 				flag10 = false;
-				num9--;
 			}
 		}
 		if (flag10)
