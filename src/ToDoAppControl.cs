@@ -495,7 +495,7 @@ public class ToDoAppControl : MonoBehaviour
 
 	public void ToDoAchieve(int mIndex)
 	{
-		string text = string.Empty;
+		string noticeText = string.Empty;
 		// Only the first unachieved task with a matching index is marked, so repeated calls with
 		// an already achieved index change nothing except the new-message badge.
 		foreach (ToDo todo in TodoList)
@@ -505,18 +505,18 @@ public class ToDoAppControl : MonoBehaviour
 				todo.IsAchieved = true;
 				if (todo.Content == string.Empty)
 				{
-					text = todo.Title;
+					noticeText = todo.Title;
 				}
 				else
 				{
-					text = todo.Content;
+					noticeText = todo.Content;
 				}
 				// Re-sorting here is allowed only because the loop breaks straight after it,
 				// before the enumerator would detect the change to the list.
 				TodoList.Sort();
 				if (PlayerPrefsControl.me.GetVars("ToDoInstalled") == 1 && PlayerPrefsControl.me.GetVars("ToDoTutorialOver") == 2)
 				{
-					NotificationController.me.ToDoInput(text, 1);
+					NotificationController.me.ToDoInput(noticeText, 1);
 				}
 				EVENT_CALLER();
 				break;
@@ -529,21 +529,21 @@ public class ToDoAppControl : MonoBehaviour
 	/// Each block checks a story flag set to 1 meaning "waiting". When every task index in that
 	/// block's set is achieved, the flag becomes 2, and any follow-up event is guarded by its own
 	/// once-only flag. A counter starts at the set size and drops for each unachieved match; for
-	/// example, num3 == 1 means two of tasks 6, 61 and 62 are still open.
+	/// example, achievedCount == 1 means two of tasks 6, 61 and 62 are still open.
 	/// </summary>
 	private void EVENT_CALLER()
 	{
 		if (PlayerPrefsControl.me.GetVars("ProfileOfDickie") == 1)
 		{
-			bool flag = true;
+			bool allAchieved = true;
 			foreach (ToDo todo in TodoList)
 			{
 				if ((todo.ToDoIndex == 1 && !todo.IsAchieved) || (todo.ToDoIndex == 2 && !todo.IsAchieved))
 				{
-					flag = false;
+					allAchieved = false;
 				}
 			}
-			if (flag)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("ProfileOfDickie", 2);
 				if (PlayerPrefsControl.me.GetVars("TutorialAfterToDoInstall2") == 0)
@@ -556,15 +556,15 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("ProfileOfDickie2") == 1)
 		{
-			bool flag2 = true;
-			foreach (ToDo todo2 in TodoList)
+			bool allAchieved = true;
+			foreach (ToDo todo in TodoList)
 			{
-				if ((todo2.ToDoIndex == 3 && !todo2.IsAchieved) || (todo2.ToDoIndex == 4 && !todo2.IsAchieved) || (todo2.ToDoIndex == 5 && !todo2.IsAchieved))
+				if ((todo.ToDoIndex == 3 && !todo.IsAchieved) || (todo.ToDoIndex == 4 && !todo.IsAchieved) || (todo.ToDoIndex == 5 && !todo.IsAchieved))
 				{
-					flag2 = false;
+					allAchieved = false;
 				}
 			}
-			if (flag2)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("ProfileOfDickie2", 2);
 				if (PlayerPrefsControl.me.GetVars("TutorialAfterToDoInstall3") == 0)
@@ -577,17 +577,17 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("ProfileOfDickie3") == 1)
 		{
-			int num3 = 3;
-			bool flag3 = true;
-			foreach (ToDo todo3 in TodoList)
+			int achievedCount = 3;
+			bool allAchieved = true;
+			foreach (ToDo todo in TodoList)
 			{
-				if ((todo3.ToDoIndex == 6 && !todo3.IsAchieved) || (todo3.ToDoIndex == 61 && !todo3.IsAchieved) || (todo3.ToDoIndex == 62 && !todo3.IsAchieved))
+				if ((todo.ToDoIndex == 6 && !todo.IsAchieved) || (todo.ToDoIndex == 61 && !todo.IsAchieved) || (todo.ToDoIndex == 62 && !todo.IsAchieved))
 				{
-					flag3 = false;
-					num3--;
+					allAchieved = false;
+					achievedCount--;
 				}
 			}
-			if (flag3)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("ProfileOfDickie3", 2);
 				if (PlayerPrefsControl.me.GetVars("SecondCallFromMan") == 0)
@@ -601,7 +601,7 @@ public class ToDoAppControl : MonoBehaviour
 					TopBarControl.me.X_CountFunc(true);
 				}
 			}
-			else if (num3 == 1 && PlayerPrefsControl.me.GetVars("MargeFirstCall") == 0)
+			else if (achievedCount == 1 && PlayerPrefsControl.me.GetVars("MargeFirstCall") == 0)
 			{
 				SavePointControl.me.SaveList.Add(new TimeLine(EventController_LB.me.nameOfMarge, EventController_LB.me.numberOfMarge, ScriptLocalization.Get("LB_SAVE_BINCOMING"), 1));
 				SavePointControl.me.SaveList.Sort();
@@ -611,60 +611,60 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("TerrorEvidence") == 1)
 		{
-			int num4 = 9;
-			bool flag4 = true;
-			bool flag5 = false;
-			foreach (ToDo todo4 in TodoList)
+			int achievedCount = 9;
+			bool allAchieved = true;
+			bool task12Achieved = false;
+			foreach (ToDo todo in TodoList)
 			{
-				if ((todo4.ToDoIndex == 7 && !todo4.IsAchieved) || (todo4.ToDoIndex == 8 && !todo4.IsAchieved) || (todo4.ToDoIndex == 9 && !todo4.IsAchieved) || (todo4.ToDoIndex == 10 && !todo4.IsAchieved) || (todo4.ToDoIndex == 11 && !todo4.IsAchieved) || (todo4.ToDoIndex == 12 && !todo4.IsAchieved) || (todo4.ToDoIndex == 13 && !todo4.IsAchieved) || (todo4.ToDoIndex == 14 && !todo4.IsAchieved) || (todo4.ToDoIndex == 15 && !todo4.IsAchieved))
+				if ((todo.ToDoIndex == 7 && !todo.IsAchieved) || (todo.ToDoIndex == 8 && !todo.IsAchieved) || (todo.ToDoIndex == 9 && !todo.IsAchieved) || (todo.ToDoIndex == 10 && !todo.IsAchieved) || (todo.ToDoIndex == 11 && !todo.IsAchieved) || (todo.ToDoIndex == 12 && !todo.IsAchieved) || (todo.ToDoIndex == 13 && !todo.IsAchieved) || (todo.ToDoIndex == 14 && !todo.IsAchieved) || (todo.ToDoIndex == 15 && !todo.IsAchieved))
 				{
-					flag4 = false;
-					num4--;
+					allAchieved = false;
+					achievedCount--;
 				}
-				if (todo4.ToDoIndex == 12 && todo4.IsAchieved)
+				if (todo.ToDoIndex == 12 && todo.IsAchieved)
 				{
-					flag5 = true;
+					task12Achieved = true;
 				}
 			}
-			if (flag4)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("TerrorEvidence", 2);
 			}
-			else if (num4 == 2 && GameModeControl.me.gameMode == GameModeControl.GameMode.FEST)
+			else if (achievedCount == 2 && GameModeControl.me.gameMode == GameModeControl.GameMode.FEST)
 			{
 				StartCoroutine(EventController_LB.me.PartitionInitForFestival());
 			}
-			if (flag5 && PlayerPrefsControl.me.GetVars("SMSForGathering") == 0)
+			if (task12Achieved && PlayerPrefsControl.me.GetVars("SMSForGathering") == 0)
 			{
 				StartCoroutine(EventController_LB.me.SMSForGathering());
 			}
 		}
 		if (PlayerPrefsControl.me.GetVars("WhatIsPrivatePicPass") == 1)
 		{
-			bool flag6 = true;
-			foreach (ToDo todo5 in TodoList)
+			bool allAchieved = true;
+			foreach (ToDo todo in TodoList)
 			{
-				if (todo5.ToDoIndex == 16 && !todo5.IsAchieved)
+				if (todo.ToDoIndex == 16 && !todo.IsAchieved)
 				{
-					flag6 = false;
+					allAchieved = false;
 				}
 			}
-			if (flag6)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("WhatIsPrivatePicPass", 2);
 			}
 		}
 		if (PlayerPrefsControl.me.GetVars("WhatIsGathering") == 1)
 		{
-			bool flag7 = true;
-			foreach (ToDo todo6 in TodoList)
+			bool allAchieved = true;
+			foreach (ToDo todo in TodoList)
 			{
-				if ((todo6.ToDoIndex == 17 && !todo6.IsAchieved) || (todo6.ToDoIndex == 18 && !todo6.IsAchieved) || (todo6.ToDoIndex == 19 && !todo6.IsAchieved))
+				if ((todo.ToDoIndex == 17 && !todo.IsAchieved) || (todo.ToDoIndex == 18 && !todo.IsAchieved) || (todo.ToDoIndex == 19 && !todo.IsAchieved))
 				{
-					flag7 = false;
+					allAchieved = false;
 				}
 			}
-			if (flag7)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("WhatIsGathering", 2);
 				if (PlayerPrefsControl.me.GetVars("GatheringCallFromMan") == 0)
@@ -678,30 +678,30 @@ public class ToDoAppControl : MonoBehaviour
 		}
 		if (PlayerPrefsControl.me.GetVars("WhatIsNumber") == 1)
 		{
-			bool flag8 = true;
-			foreach (ToDo todo7 in TodoList)
+			bool allAchieved = true;
+			foreach (ToDo todo in TodoList)
 			{
-				if (todo7.ToDoIndex == 21 && !todo7.IsAchieved)
+				if (todo.ToDoIndex == 21 && !todo.IsAchieved)
 				{
-					flag8 = false;
+					allAchieved = false;
 				}
 			}
-			if (flag8)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("WhatIsNumber", 2);
 			}
 		}
 		if (PlayerPrefsControl.me.GetVars("FBLogin") == 1)
 		{
-			bool flag9 = true;
-			foreach (ToDo todo8 in TodoList)
+			bool allAchieved = true;
+			foreach (ToDo todo in TodoList)
 			{
-				if ((todo8.ToDoIndex == 22 && !todo8.IsAchieved) || (todo8.ToDoIndex == 23 && !todo8.IsAchieved))
+				if ((todo.ToDoIndex == 22 && !todo.IsAchieved) || (todo.ToDoIndex == 23 && !todo.IsAchieved))
 				{
-					flag9 = false;
+					allAchieved = false;
 				}
 			}
-			if (flag9)
+			if (allAchieved)
 			{
 				PlayerPrefsControl.me.SetVars("FBLogin", 2);
 				if (PlayerPrefsControl.me.GetVars("TwitterNoti") == 0)
@@ -715,15 +715,15 @@ public class ToDoAppControl : MonoBehaviour
 		{
 			return;
 		}
-		bool flag10 = true;
-		foreach (ToDo todo9 in TodoList)
+		bool allTwitterTasksAchieved = true;
+		foreach (ToDo todo in TodoList)
 		{
-			if ((todo9.ToDoIndex == 25 && !todo9.IsAchieved) || (todo9.ToDoIndex == 26 && !todo9.IsAchieved))
+			if ((todo.ToDoIndex == 25 && !todo.IsAchieved) || (todo.ToDoIndex == 26 && !todo.IsAchieved))
 			{
-				flag10 = false;
+				allTwitterTasksAchieved = false;
 			}
 		}
-		if (flag10)
+		if (allTwitterTasksAchieved)
 		{
 			PlayerPrefsControl.me.SetVars("TwitterLogin", 2);
 			if (PlayerPrefsControl.me.GetVars("SMSAfterTwitter") == 0)
