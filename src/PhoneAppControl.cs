@@ -149,22 +149,22 @@ public class PhoneAppControl : MonoBehaviour {
 	/// Example: 3 rows and 5 entries makes 2 new rows; 5 rows and 2 entries destroys rows 4 and 3.
 	/// </summary>
 	public void ListUp(){
-		int k = 0;
+		int listedCount = 0;
 		for(int i=0; i<HistoryList.Count; i++){
 			if(madeList.Count > i){
 				madeList[i].SendMessage("CallInfo", HistoryList[i]);
 			}else{
-				GameObject j = Instantiate(ListPrefab);
-				madeList.Add(j);
-				j.transform.SetParent(ParentOfList);
-				j.transform.localScale = new Vector3(1f, 1f, 1f);
-				j.SendMessage("CallInfo", HistoryList[i]);
+				GameObject row = Instantiate(ListPrefab);
+				madeList.Add(row);
+				row.transform.SetParent(ParentOfList);
+				row.transform.localScale = new Vector3(1f, 1f, 1f);
+				row.SendMessage("CallInfo", HistoryList[i]);
 			}
-			k++;
+			listedCount++;
 		}
-		if(madeList.Count > k){
+		if(madeList.Count > listedCount){
 			// Removes from the end so the indices still to visit do not shift.
-			for(int i= madeList.Count-1; i>k-1; i--){
+			for(int i= madeList.Count-1; i>listedCount-1; i--){
 				Destroy(madeList[i]);
 				madeList.RemoveAt(i);
 			}
@@ -349,7 +349,7 @@ public class PhoneAppControl : MonoBehaviour {
 	/// If only a name is given, the number is looked up from contacts; if only a number, the name.
 	/// If both or neither are given, both are shown as passed.
 	/// </summary>
-	public void Incoming(string mName, string mNumber, int mEN){
+	public void Incoming(string mName, string mNumber, int mEventNum){
 		GameController.me.UpTouchStack();
 		GameController.me.IsOnThePhone = true;
 		LawPadControl.me.HidePad();
@@ -368,7 +368,7 @@ public class PhoneAppControl : MonoBehaviour {
 		// answered.
 		RSM = 1;
 		answeredBool = false;
-		EventNum = mEN;
+		EventNum = mEventNum;
 		StartCoroutine("IncomingIE");
 		GameController.me.DownTouchStack();
 	}
@@ -597,20 +597,20 @@ public class PhoneAppControl : MonoBehaviour {
 
 	void ChangeNameText(){
 		// An exact string match on the whole typed number; a partial number shows no name.
-		Contact mt= ContactListControl.me.ContactList.Find(x=>x.PhoneNum == InputText.text);
-		if(mt == null){
+		Contact contact= ContactListControl.me.ContactList.Find(x=>x.PhoneNum == InputText.text);
+		if(contact == null){
 			NameText.text = string.Empty;
 		}else{
-			NameText.text = mt.Name;
+			NameText.text = contact.Name;
 		}
 	}
 	
 	void ChangeNumText(){
-		Contact mt= ContactListControl.me.ContactList.Find(x=>x.Name == NameText.text);
-		if(mt == null){
+		Contact contact= ContactListControl.me.ContactList.Find(x=>x.Name == NameText.text);
+		if(contact == null){
 			InputText.text = string.Empty;
 		}else{
-			InputText.text = mt.PhoneNum;
+			InputText.text = contact.PhoneNum;
 		}
 	}
 
