@@ -459,7 +459,7 @@ public class PictureAppControl : MonoBehaviour
                 }
                 else
                 {
-                    GameObject madeThumnail = Instantiate(ThumnailListPrefab) as GameObject;
+                    GameObject madeThumnail = Instantiate(ThumnailListPrefab);
                     madeThumnailList.Add(madeThumnail);
                     // Scale is reset after SetParent because reparenting under a scaled layout
                     // keeps world scale and would change local scale.
@@ -481,7 +481,7 @@ public class PictureAppControl : MonoBehaviour
                 }
                 else
                 {
-                    GameObject madeThumnail = Instantiate(ThumnailListPrefab) as GameObject;
+                    GameObject madeThumnail = Instantiate(ThumnailListPrefab);
                     madeThumnailList.Add(madeThumnail);
                     madeThumnail.transform.SetParent(ParentOfThumnail);
                     madeThumnail.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -549,10 +549,9 @@ public class PictureAppControl : MonoBehaviour
 
             // The mesh must be rebuilt first so lineCount reflects the new text.
             BigPictureLoc.ForceMeshUpdate();
-            var textInfo = BigPictureLoc.GetTextInfo(BigPictureLoc.text);
-            var numberOfLine = textInfo.lineCount;
+            var numberOfLine = BigPictureLoc.GetTextInfo(BigPictureLoc.text).lineCount;
             // The location box gets 9 units of height per line, e.g. 3 lines give 27.
-            BigPictureLoc.gameObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 9f * (float)numberOfLine);
+            BigPictureLoc.gameObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 9f * numberOfLine);
 
 
             // One line sits at the top, several grow from the bottom, which keeps the block's
@@ -600,9 +599,8 @@ public class PictureAppControl : MonoBehaviour
             BigPictureWith.text = SecretPicturesList[num].With;
 
             BigPictureLoc.ForceMeshUpdate();
-            var textInfo = BigPictureLoc.GetTextInfo(BigPictureLoc.text);
-            var numberOfLine = textInfo.lineCount;
-            BigPictureLoc.gameObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 9f * (float)numberOfLine);
+            var numberOfLine = BigPictureLoc.GetTextInfo(BigPictureLoc.text).lineCount;
+            BigPictureLoc.gameObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 9f * numberOfLine);
 
 
             if (numberOfLine == 1)
@@ -656,7 +654,6 @@ public class PictureAppControl : MonoBehaviour
     /// </summary>
     private Sprite MakeThumbnail(Sprite img)
     {
-        Sprite myImage1 = Sprite.Create(img.texture, new Rect(0, ((img.texture).height)/2 - ((img.texture).width)/2, img.texture.width, img.texture.width), new Vector2(0.5f, 0.5f));
-        return myImage1;
+        return Sprite.Create(img.texture, new Rect(0, ((img.texture).height)/2 - ((img.texture).width)/2, img.texture.width, img.texture.width), new Vector2(0.5f, 0.5f));
     }
 }
