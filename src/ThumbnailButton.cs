@@ -64,7 +64,6 @@ public class ThumbnailButton : MonoBehaviour {
 
     private Sprite MakeThumbnail(Sprite img)
     {
-        Sprite myImage1 = Sprite.Create(img.texture, new Rect(0, ((img.texture).height)/2 - ((img.texture).width)/2, img.texture.width, img.texture.width), new Vector2(0.5f, 0.5f));
-        return myImage1;
+        return Sprite.Create(img.texture, new Rect(0, ((img.texture).height)/2 - ((img.texture).width)/2, img.texture.width, img.texture.width), new Vector2(0.5f, 0.5f));
     }
 }
